@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using ElleLix.HistClient.Common;
 using ElleLix.HistClient.Database;
 using ElleLix.HistClient.Util;
 using ElleLix.Diagnostics;

@@ -6,7 +6,6 @@ using System.Security;
 using System.Security.Permissions;
 
 using ElleLix.Diagnostics;
-using ElleLix.HistClient.Common;
 using ElleLix.HistClient.Util;
 
 [assembly: CLSCompliant(true)]

@@ -8,7 +8,6 @@ using System.Security;
 using System.Security.Permissions;
 
 using ElleLix.HistClient.Util;
-using ElleLix.HistClient.Common;
 
 namespace ElleLix.HistClient.UI
 {

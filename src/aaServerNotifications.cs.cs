@@ -7,7 +7,6 @@ using AH = ElleLix.HistClient;
 using DB = ElleLix.HistClient.Database;
 using UT = ElleLix.HistClient.Util;
 using UI = ElleLix.HistClient.UI;
-using MX = ElleLix.HistClient.Model;
 
 namespace ElleLix.HistClient.UI {
    public class aaServerNotifications {

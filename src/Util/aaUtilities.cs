@@ -1,0 +1,63 @@
+using System.IO;
+using System.Security;
+using System.Windows.Forms;
+
+namespace ElleLix.HistClient.Util
+{
+    /// <summary>
+    /// Small helpers shared by the controls.
+    /// </summary>
+    public static class aaUtilities
+    {
+        /// <summary>Shows the wait cursor and returns the cursor it replaced.</summary>
+        public static Cursor SetWaitCursor()
+        {
+            Cursor old = Cursor.Current;
+            Cursor.Current = Cursors.WaitCursor;
+            return old;
+        }
+
+        public static void RestoreCursor(Cursor cursor)
+        {
+            Cursor.Current = cursor;
+        }
+
+        public static SecureString StringToSecureConvt(string text)
+        {
+            SecureString secure = new SecureString();
+            foreach (char c in text ?? string.Empty)
+            {
+                secure.AppendChar(c);
+            }
+            return secure;
+        }
+
+        /// <summary>
+        /// Makes every NumericUpDown under the control take a typed value at once, so that a value
+        /// typed without leaving the box is not lost.
+        /// </summary>
+        public static void HookNumericUpDown(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                NumericUpDown upDown = child as NumericUpDown;
+                if (upDown != null)
+                {
+                    upDown.KeyUp += delegate { decimal value = upDown.Value; };
+                }
+                HookNumericUpDown(child);
+            }
+        }
+
+        public static string GetNewProductName()
+        {
+            return BrandHelper.Instance.BrandName;
+        }
+
+        /// <summary>The folder this library was loaded from.</summary>
+        public static string GetInstallFolder()
+        {
+            return Path.GetDirectoryName(typeof(aaUtilities).Assembly.Location);
+        }
+    }
+}
