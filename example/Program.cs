@@ -36,6 +36,18 @@ namespace ElleLix.HistClient.UI.Example
             {
                 AddButton("About " + type, () => new HCAboutDialog(type).ShowDialog(this));
             }
+            aaPenEditor pen = new aaPenEditor { PenProperties = new aaPenProperties(Color.Red, 4, System.Drawing.Drawing2D.DashStyle.Dash) };
+            AddPage("Pen", pen);
+            AddButton("Pen to XML and back", () =>
+            {
+                var doc = new System.Xml.XmlDocument();
+                var pens = (System.Xml.XmlElement)doc.AppendChild(doc.CreateElement("PENS"));
+                aaPenProperties.CreateXml(doc, pens, "PEN", new[] { pen.PenProperties });
+                var read = new aaPenProperties[1];
+                aaPenProperties.PopulateFromXml(pens, "PEN", read);
+                pen.PenProperties = read[0];
+                MessageBox.Show(this, doc.OuterXml, "Pen XML");
+            });
         }
 
         private void AddPage(string title, Control control)
