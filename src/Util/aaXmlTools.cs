@@ -22,7 +22,7 @@ namespace ElleLix.HistClient.Util
         }
 
         /// <summary>
-        /// Works on an element of its own document, for reading.
+        /// Works on an element in its own document.
         /// </summary>
         public aaXmlTools(XmlElement element)
             : this(element.OwnerDocument, element)
