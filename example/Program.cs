@@ -5,6 +5,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using ElleLix.HistClient.Database;
 
 namespace ElleLix.HistClient.UI.Example
 {
@@ -22,9 +23,20 @@ namespace ElleLix.HistClient.UI.Example
     {
         private readonly TabControl m_tabs = new TabControl { Dock = DockStyle.Fill };
         private readonly FlowLayoutPanel m_buttons = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
+        private readonly IServersInterface m_servers;
 
         public ExampleForm()
         {
+            // The historian stand-in's server (stubs/HistorianStandIn), logged on with its SQL login.
+            m_servers = aaServersFactory.Create(false);
+            IServerInterface server = (IServerInterface)aaServerFactory.Create("localhost", false);
+            server.TrustedConnection = false;
+            server.LoginID = "historian";
+            server.Password = Util.aaUtilities.StringToSecureConvt("standin");
+            string reason;
+            server.LogOn(out reason);
+            m_servers.AddServer(server);
+
             Text = "ElleLix.HistClient.UI example";
             Size = new Size(900, 650);
             Controls.Add(m_tabs);
@@ -36,6 +48,14 @@ namespace ElleLix.HistClient.UI.Example
             {
                 AddButton("About " + type, () => new HCAboutDialog(type).ShowDialog(this));
             }
+            ExpressionValidator.CurrentServer = server;
+            FlowLayoutPanel check = new FlowLayoutPanel { AutoSize = true };
+            TextBox expression = new TextBox { Text = "ReactorTemp > 50 AND ReactorLevel < 80", Width = 400 };
+            Label verdict = new Label { AutoSize = true, Padding = new Padding(0, 6, 0, 0) };
+            Button validate = new Button { Text = "Validate", AutoSize = true };
+            validate.Click += delegate { verdict.Text = new ExpressionValidator().Validate(this, expression.Text) ? "Valid" : "Not valid"; };
+            check.Controls.AddRange(new Control[] { expression, validate, verdict });
+            AddPage("Expression check", check);
         }
 
         private void AddPage(string title, Control control)
