@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ElleLix.HistClient.Database;
 using Xunit;
 
@@ -23,6 +24,26 @@ namespace ElleLix.HistClient.UI.Tests
             Assert.False(wrong.LogOn(out reason));
             Assert.False(wrong.LoggedOn);
             Assert.Equal("Login failed for user 'historian'.", reason);
+        }
+
+        [Fact]
+        public void ServerListKeepsNamesUniqueAndReportsChanges()
+        {
+            IServersInterface servers = StandInServer.Servers();
+            IServerInterface server = servers.GetServer("LOCALHOST");
+            List<string> events = new List<string>();
+            servers.OnServerStateChange += (sender, args) => events.Add((args.Server.LoggedOn ? "on " : "off ") + args.Server.Name);
+            servers.OnServerRemoved += (sender, args) => events.Add("removed " + args.Server.Name);
+
+            Assert.False(servers.AddServer((IServerInterface)aaServerFactory.Create("LocalHost", false)));
+            server.LogOff();
+            Assert.Throws<System.InvalidOperationException>(() => server.CreateDataView("SELECT TagName FROM Tag"));
+            string reason;
+            Assert.True(server.LogOn(out reason));
+            Assert.True(servers.Remove(server));
+            server.LogOff();
+            Assert.Equal(new[] { "off localhost", "on localhost", "removed localhost" }, events);
+            Assert.Equal(0, servers.Count);
         }
     }
 }
