@@ -299,6 +299,7 @@ namespace ElleLix.HistClient.Database
 
         public DataView CreateDataViewForWorker(string sql, List<SqlParameter> parameters)
         {
+            // Only a logged on server runs queries; the worker gets a connection of its own.
             LoggedOnConnection();
             using (DbConnection connection = OpenConnection())
             using (DbCommand command = CreateCommand(connection, sql))
