@@ -56,6 +56,8 @@ namespace ElleLix.HistClient.UI.Example
             validate.Click += delegate { verdict.Text = new ExpressionValidator().Validate(this, expression.Text) ? "Valid" : "Not valid"; };
             check.Controls.AddRange(new Control[] { expression, validate, verdict });
             AddPage("Expression check", check);
+            AddButton("Server details", () => new aaServerDetails { Servers = m_servers }.ShowDialog(this));
+            AddButton("Server information", () => new aaServerDetailsInfo { Server = server }.ShowDialog(this));
         }
 
         private void AddPage(string title, Control control)
