@@ -30,12 +30,17 @@ namespace ElleLix.HistClient.UI.Example
             Controls.Add(m_tabs);
             Controls.Add(m_buttons);
 
-            AddPage("Resolution", new aaResolutionPicker());
-            AddPage("Time offset", new aaTimeOffsetControl());
+            AddPage("Resolution", new aaResolutionPicker { Resolution = 90061001, Width = 160, TextAlign = HorizontalAlignment.Left });
+            AddPage("Time offset", new aaTimeOffsetControl(aaDateModeEnumeration.Absolute) { Width = 200 });
             foreach (ApplicationType type in Enum.GetValues(typeof(ApplicationType)))
             {
                 AddButton("About " + type, () => new HCAboutDialog(type).ShowDialog(this));
             }
+            AddPage("Time offset (relative)", new aaTimeOffsetControl(aaDateModeEnumeration.Relative) { Width = 200 });
+            var report = new aaHistClientReportRunner();
+            AddButton("Run report", () => MessageBox.Show(this, report.Run() ? "Done" : report.ErrDescription, "Report runner"));
+            var workbook = new aaHistClientWorkbookRunner();
+            AddButton("Run workbook", () => MessageBox.Show(this, workbook.Run() ? "Done" : workbook.ErrDescription, "Workbook runner"));
         }
 
         private void AddPage(string title, Control control)

@@ -1745,7 +1745,7 @@ namespace ElleLix.HistClient.UI
             }
             else if (SelectedIndex != -1)
             {
-                aaTimeRangeEnumeration timeRange = (aaTimeRangeEnumeration)((aaStringObjectPair)SelectedValue).Object;
+                aaTimeRangeEnumeration timeRange = (aaTimeRangeEnumeration)SelectedValue;
                 Text = m_RetainedText = GetTextForDropDownItems(timeRange);
                 Select(DAYPOSITIONLEFT, 0);
                 DroppedDown = false;
@@ -1761,7 +1761,7 @@ namespace ElleLix.HistClient.UI
         {
             try
             {
-                m_SelectedValue = ((aaStringObjectPair)SelectedValue).Object;
+                m_SelectedValue = SelectedValue;
                 TimeSpan convertTo = (TimeSpan)m_AllPredefinedRanges[((aaTimeRangeEnumeration)m_SelectedValue)];
                 m_iResolutionInTicks = convertTo.Ticks;
                 // we do not want to extract the resolution here from the drop down values
