@@ -83,6 +83,11 @@ namespace ElleLix.HistClient.UI.Tests
                     offset.Key(Keys.Enter);
                     Assert.Equal(2, raised.Count);
                     Assert.Equal(TimeSpan.FromHours(13), offset.ResolutionInTimeSpan);
+
+                    offset.DroppedDown = true;                 // Enter on the open list takes its range again
+                    offset.HelperFunctionToHandleEnterKey();
+                    Assert.Equal(aaTimeRangeEnumeration.TwoHours, raised.Last());
+                    Assert.Equal(2 * 3600000, offset.Resolution);
                 }
             }
         }
