@@ -36,6 +36,51 @@ namespace ElleLix.HistClient.UI.Example
             {
                 AddButton("About " + type, () => new HCAboutDialog(type).ShowDialog(this));
             }
+            AddPage("Editable list", EditableList());
+        }
+
+        /// <summary>
+        /// A list whose cells are edited in place by a TextBox (click a cell; Enter keeps, Escape
+        /// restores; blank text is refused and removes a new row), rows dragged onto another row
+        /// move there, and a header click shows the sort glyph.
+        /// </summary>
+        private Control EditableList()
+        {
+            Panel panel = new Panel { Size = new Size(560, 280) };
+            aaEditableListView list = new aaEditableListView { View = View.Details, Bounds = new Rectangle(0, 0, 440, 180), AllowRowDragAndDrop = true, DeleteRowOnValidationFailure = true };
+            TextBox editor = new TextBox { Visible = false };
+            Label status = new Label { Bounds = new Rectangle(0, 220, 560, 40) };
+            Button add = new Button { Text = "Add row", Bounds = new Rectangle(0, 188, 90, 26) };
+            list.Columns.Add("Tag", 140);
+            list.Columns.Add("Description", 200);
+            list.Columns.Add("Unit", 80);
+            foreach (string[] row in new[] { new[] { "Reactor.Temp", "Reactor temperature", "degC" }, new[] { "Reactor.Level", "Tank level", "%" }, new[] { "Pump.Speed", "Feed pump speed", "rpm" } })
+            {
+                list.Items.Add(new ListViewItem(row));
+            }
+            list.MouseDown += (s, e) => list.CaptureItemAt(e.X, e.Y);
+            list.MouseClick += (s, e) => list.StartEditing(editor, list.m_curItem, list.m_curSubInx, 0);
+            list.ValidateControlValue += (ref string value) => (value = value.Trim()).Length > 0;
+            list.SubItemchanged += (s, e) => status.Text = "Row " + e.Row + ", column " + e.Column + " is now \"" + list.Items[e.Row].SubItems[e.Column].Text + "\"";
+            list.MoveRow += (to, from) =>
+            {
+                ListViewItem item = list.Items[from];
+                list.Items.RemoveAt(from);
+                list.Items.Insert(to, item);
+                status.Text = "Row " + from + " moved to " + to;
+            };
+            int sorted = -1;
+            SortOrder order = SortOrder.None;
+            list.ColumnClick += (s, e) =>
+            {
+                order = e.Column == sorted && order == SortOrder.Ascending ? SortOrder.Descending : SortOrder.Ascending;
+                Sortglyph.ShowSortGlyph(e.Column, list, order, sorted == e.Column ? -1 : sorted);
+                sorted = e.Column;
+                status.Text = "Sort glyph: column " + e.Column + " " + order;
+            };
+            add.Click += (s, e) => list.StartEditing(editor, list.Items.Add(new ListViewItem(new[] { "", "", "" })), 0, 0);
+            panel.Controls.AddRange(new Control[] { editor, list, add, status });
+            return panel;
         }
 
         private void AddPage(string title, Control control)
