@@ -59,7 +59,7 @@ namespace ElleLix.HistClient.UI.Example
                 list.Items.Add(new ListViewItem(row));
             }
             list.MouseDown += (s, e) => list.CaptureItemAt(e.X, e.Y);
-            list.MouseClick += (s, e) => list.StartEditing(editor, list.m_curItem, list.m_curSubInx, 0);
+            list.MouseUp += (s, e) => list.StartEditing(editor, list.m_curItem, list.m_curSubInx, 0);
             list.ValidateControlValue += (ref string value) => (value = value.Trim()).Length > 0;
             list.SubItemchanged += (s, e) => status.Text = "Row " + e.Row + ", column " + e.Column + " is now \"" + list.Items[e.Row].SubItems[e.Column].Text + "\"";
             list.MoveRow += (to, from) =>
