@@ -56,6 +56,7 @@ namespace ElleLix.HistClient.UI.Example
             validate.Click += delegate { verdict.Text = new ExpressionValidator().Validate(this, expression.Text) ? "Valid" : "Not valid"; };
             check.Controls.AddRange(new Control[] { expression, validate, verdict });
             AddPage("Expression check", check);
+            AddPage("Time zone", new TimeZonePicker.aaTimeZonePicker { Servers = m_servers, TimeZone = null });
         }
 
         private void AddPage(string title, Control control)

@@ -42,6 +42,11 @@ namespace ElleLix.HistClient.Database
         object GetAuthenticationToken();
 
         /// <summary>
+        /// Gets the time zones that the servers' and the client's zones are taken from.
+        /// </summary>
+        aaTimeZoneList TimeZones { get; }
+
+        /// <summary>
         /// Raised when a server is added.
         /// </summary>
         event ServerListChangeDelegate OnServerAdded;

@@ -10,6 +10,7 @@ namespace ElleLix.HistClient.Database
     public class aaServers : IServersInterface
     {
         private readonly List<IServerInterface> m_servers = new List<IServerInterface>();
+        private readonly aaTimeZoneList m_timeZones = new aaTimeZoneList();
 
         public event ServerListChangeDelegate OnServerAdded;
         public event ServerListChangeDelegate OnServerRemoved;
@@ -87,6 +88,11 @@ namespace ElleLix.HistClient.Database
         public object GetAuthenticationToken()
         {
             return null;
+        }
+
+        public aaTimeZoneList TimeZones
+        {
+            get { return m_timeZones; }
         }
 
         private void Server_StateChanged(object sender, EventArgs e)
