@@ -75,6 +75,7 @@ namespace ElleLix.HistClient.UI.Example
             AddButton("Run report", () => MessageBox.Show(this, report.Run() ? "Done" : report.ErrDescription, "Report runner"));
             var workbook = new aaHistClientWorkbookRunner();
             AddButton("Run workbook", () => MessageBox.Show(this, workbook.Run() ? "Done" : workbook.ErrDescription, "Workbook runner"));
+            AddPage("Time zone", new TimeZonePicker.aaTimeZonePicker { Servers = m_servers, TimeZone = null });
             AddPage("Editable list", EditableList());
         }
 
