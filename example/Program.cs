@@ -56,6 +56,10 @@ namespace ElleLix.HistClient.UI.Example
             validate.Click += delegate { verdict.Text = new ExpressionValidator().Validate(this, expression.Text) ? "Valid" : "Not valid"; };
             check.Controls.AddRange(new Control[] { expression, validate, verdict });
             AddPage("Expression check", check);
+            aaRetrievalTabControl retrieval = new aaRetrievalTabControl { Server = (IServerBase)m_servers.Items[0] };
+            AddPage("Retrieval options", retrieval);
+            retrieval.PopulateControls(false);
+            retrieval.SetDefaults();
         }
 
         private void AddPage(string title, Control control)
