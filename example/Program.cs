@@ -76,6 +76,10 @@ namespace ElleLix.HistClient.UI.Example
             var workbook = new aaHistClientWorkbookRunner();
             AddButton("Run workbook", () => MessageBox.Show(this, workbook.Run() ? "Done" : workbook.ErrDescription, "Workbook runner"));
             AddPage("Time zone", new TimeZonePicker.aaTimeZonePicker { Servers = m_servers, TimeZone = null });
+            aaRetrievalTabControl retrieval = new aaRetrievalTabControl { Server = (IServerBase)m_servers.Items[0] };
+            AddPage("Retrieval options", retrieval);
+            retrieval.PopulateControls(false);
+            retrieval.SetDefaults();
             AddPage("Editable list", EditableList());
         }
 
