@@ -37,14 +37,38 @@ namespace ElleLix.HistClient.UI.Tests
             finally { Marshal.ZeroFreeBSTR(p); }
         }
 
-        static IServersInterface NoServers()
+        static void Click(Control owner, string button)
         {
-            IServersInterface servers = StandInServer.Servers();
-            foreach (IServerInterface s in servers.Items.Cast<IServerInterface>().ToList())
-            {
-                servers.Remove(s);
-            }
-            return servers;
+            Field<Button>(owner, button).PerformClick();
+        }
+
+        /// <summary>Runs an action from the message loop once the current dialog step is over.</summary>
+        static void Later(Action action)
+        {
+            var timer = new Timer { Interval = 300 };
+            timer.Tick += delegate { timer.Dispose(); action(); };
+            timer.Start();
+        }
+
+        /// <summary>A server list configurator shown in a form, editing the given servers.</summary>
+        static aaServerListConfigurator ShowList(IServersInterface servers, bool updateOnly = false)
+        {
+            var list = new aaServerListConfigurator(updateOnly) { Servers = servers };
+            var form = new Form { ClientSize = list.Size };
+            form.Controls.Add(list);
+            form.Show();
+            return list;
+        }
+
+        /// <summary>Types a server name and SQL login into the list's connection panel.</summary>
+        static aaServerConnectionControl Enter(aaServerListConfigurator list, string name, string password)
+        {
+            var connection = Field<aaServerConnectionControl>(list, "serverConnectionControl");
+            connection.ServerName = name;
+            connection.TrustedConnection = false;
+            connection.LoginID = "historian";
+            connection.Password = Util.aaUtilities.StringToSecureConvt(password);
+            return connection;
         }
 
         [Fact]
@@ -82,6 +106,184 @@ namespace ElleLix.HistClient.UI.Tests
             Assert.Equal("other", server.LoginID);
             Assert.Equal(300, server.QueryTimeout);
             Assert.Equal("s3cre!", Plain(server.Password));
+        }
+    
+        [Fact]
+        public void ServerListAddsLogsOnUpdatesLogsOffAndRemoves()
+        {
+            var servers = new aaServers();
+            aaServerListConfigurator list = ShowList(servers);
+            try
+            {
+                aaServerConnectionControl connection = Enter(list, "localhost", "standin");
+                Assert.True(Field<Button>(list, "btnAdd").Visible && Field<Button>(list, "btnAdd").Enabled);
+                Click(list, "btnAdd");
+                IServerInterface added = servers.GetServer("localhost");
+                Assert.True(added.LoggedOn);
+                Assert.Same(added, list.SelectedServer);
+                Assert.True(Field<Button>(list, "btnLogOff").Visible && !Field<Button>(list, "btnLogOn").Visible);
+
+                connection.QueryTimeout = 300;
+                Assert.True(Field<Button>(list, "btnUpdate").Visible && Field<Button>(list, "btnUpdate").Enabled && !Field<Button>(list, "btnAdd").Visible);
+                Click(list, "btnUpdate");
+                Assert.Equal(300, added.QueryTimeout);
+                Assert.False(Field<Button>(list, "btnUpdate").Enabled);
+
+                Click(list, "btnLogOff");
+                Assert.False(added.LoggedOn);
+                Assert.True(Field<Button>(list, "btnLogOn").Visible);
+                Click(list, "btnLogOn");
+                Assert.True(added.LoggedOn);
+
+                Click(list, "btnRemove");
+                Assert.Equal(0, servers.Count);
+                Assert.Empty(Field<ListBox>(list, "lstServers").Items);
+            }
+            finally
+            {
+                list.FindForm().Dispose();
+            }
+        }
+
+        [Fact]
+        public void ServerListReportsAFailedLogOnAndKeepsTheServerLoggedOff()
+        {
+            var servers = new aaServers();
+            aaServerListConfigurator list = ShowList(servers);
+            try
+            {
+                Enter(list, "localhost", "guess");
+                string said = null;
+                ModalDialogs.Answer(() => Click(list, "btnAdd"), box => { said = ModalDialogs.Text(box); ModalDialogs.Press("OK")(box); });
+                Assert.Contains("Failed to connect", said);
+                Assert.Contains("Login failed for user 'historian'.", said);
+                IServerInterface added = servers.GetServer("localhost");
+                Assert.False(added.LoggedOn);
+                Assert.Same(added, list.SelectedServer);
+                Assert.True(Field<Button>(list, "btnLogOn").Visible && !Field<Button>(list, "btnLogOff").Visible);
+            }
+            finally
+            {
+                list.FindForm().Dispose();
+            }
+        }
+
+        [Fact]
+        public void HistoryServersNeedAShareAndRenamesAreRecordedInUpdateOnlyMode()
+        {
+            var servers = new aaServers();
+            aaServerListConfigurator list = ShowList(servers);
+            aaServerListConfigurator updateOnly = null;
+            try
+            {
+                list.LGHServerMode = true;
+                list.LGHServerName = "HISTORY1";
+                list.LGHUNCPath = Path.GetTempPath();
+                Click(list, "btnLGHAdd");
+                IServerInterface history = servers.GetServer("HISTORY1");
+                Assert.Equal(aaServerType.AA_SERVER_TYPE_LGH, history.ServerType);
+                Assert.Equal(Path.GetTempPath(), history.UNCPath);
+                Assert.False(history.LoggedOn);
+
+                // A missing share asks first; No leaves the list as it was.
+                list.LGHServerName = "HISTORY2";
+                list.LGHUNCPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+                string asked = null;
+                ModalDialogs.Answer(() => Click(list, "btnLGHAdd"), box => { asked = ModalDialogs.Text(box); ModalDialogs.Press("No")(box); });
+                Assert.Contains("The share path does not exist", asked);
+                Assert.Equal(1, servers.Count);
+
+                updateOnly = ShowList(servers, true);
+                updateOnly.LGHServerMode = true;
+                updateOnly.SelectedServer = history;
+                updateOnly.LGHServerName = "HISTORY3";
+                Click(updateOnly, "btnLGHAdd");
+                Assert.Equal("HISTORY3", updateOnly.ServerNamesChanged["HISTORY1"]);
+                Assert.Null(servers.GetServer("HISTORY1"));
+                Assert.Equal(Path.GetTempPath(), servers.GetServer("HISTORY3").UNCPath);
+            }
+            finally
+            {
+                list.FindForm().Dispose();
+                updateOnly?.FindForm().Dispose();
+            }
+        }
+
+        [Fact]
+        public void ServersDialogAsksAboutAPendingAddOnClosing()
+        {
+            // No: closes without adding. Cancel keeps the dialog open; Yes then adds and closes.
+            foreach (string[] answers in new[] { new[] { "No" }, new[] { "Cancel", "Yes" } })
+            {
+                var servers = new aaServers();
+                Form dialog = null;
+                var replies = answers.Select(answer => (Action<Form>)(box =>
+                {
+                    Assert.Contains("The new server has not been added", ModalDialogs.Text(box));
+                    ModalDialogs.Press(answer)(box);
+                    if (answer == "Cancel")
+                    {
+                        Later(() => Click(dialog, "btnClose"));
+                    }
+                }));
+                ModalDialogs.Answer(
+                    () => aaServersConfigurator.EditServersList(servers, null, null, false, false),
+                    new Action<Form>[] { form =>
+                    {
+                        dialog = form;
+                        var list = ((aaServersConfigurator)form).ServerListConfigurator;
+                        Field<aaServerConnectionControl>(list, "serverConnectionControl").ServerName = "localhost";
+                        Later(() => Click(form, "btnClose"));
+                    } }.Concat(replies).ToArray());
+                Assert.False(dialog.Visible);
+                Assert.Equal(answers.Last() == "Yes", servers.GetServer("localhost") != null);
+            }
+        }
+
+        [Fact]
+        public void NotificationsReportFloodsAndReconnectOnFailover()
+        {
+            IServerInterface server = StandInServer.LoggedOn();
+            object data = null;
+            string said = null;
+            bool result = false;
+            ModalDialogs.Answer(
+                () => result = aaServerNotifications.NotifyUser(null, server, aaUserNotification.ServerFlooded, "Too many requests.", ref data),
+                box => { said = ModalDialogs.Text(box); ModalDialogs.Press("OK")(box); });
+            Assert.True(result);
+            Assert.Contains("Too many requests.", said);
+
+            // Failover: the message, then the connection form with the server's settings and its
+            // name fixed; OK hands back a new server with the form's settings, Cancel nothing.
+            foreach (string button in new[] { "OK", "Cancel" })
+            {
+                data = null;
+                ModalDialogs.Answer(
+                    () => result = aaServerNotifications.NotifyUser(null, server, aaUserNotification.FailoverRequested, "Fail over.", ref data),
+                    ModalDialogs.Press("OK"),
+                    form =>
+                    {
+                        var connection = ((aaServerConnectionForm)form).ServerConnectionControl;
+                        Assert.False(Field<TextBox>(connection, "txtServerName").Enabled);
+                        Assert.Equal("historian", connection.LoginID);
+                        connection.QueryTimeout = 42;
+                        ModalDialogs.Press(button)(form);
+                    });
+                Assert.Equal(button == "OK", result);
+                if (button == "OK")
+                {
+                    var reconnected = (IServerInterface)data;
+                    Assert.NotSame(server, reconnected);
+                    Assert.Equal(server.Name, reconnected.Name);
+                    Assert.Equal(42, reconnected.QueryTimeout);
+                    Assert.Equal("historian", reconnected.LoginID);
+                }
+                else
+                {
+                    Assert.Null(data);
+                }
+            }
+            Assert.False(aaServerNotifications.NotifyUser(null, server, (aaUserNotification)(-1), "?", ref data));
         }
     }
 }
