@@ -56,6 +56,18 @@ namespace ElleLix.HistClient.UI.Example
             validate.Click += delegate { verdict.Text = new ExpressionValidator().Validate(this, expression.Text) ? "Valid" : "Not valid"; };
             check.Controls.AddRange(new Control[] { expression, validate, verdict });
             AddPage("Expression check", check);
+            AddPage("Server connection", new aaServerConnectionControl { Server = server });
+            AddButton("Servers...", () => aaServersConfigurator.EditServersList(m_servers, this, server, false, false));
+            AddButton("History servers...", () => aaServersConfigurator.EditServersList(m_servers, this, null, true, true));
+            foreach (aaUserNotification notice in Enum.GetValues(typeof(aaUserNotification)))
+            {
+                AddButton("Notify " + notice, delegate
+                {
+                    object data = null;
+                    bool handled = aaServerNotifications.NotifyUser(this, server, notice, "The server reports: " + notice + ".", ref data);
+                    MessageBox.Show(this, "NotifyUser returned " + handled + (data != null ? "; new server object for " + data : ""));
+                });
+            }
         }
 
         private void AddPage(string title, Control control)
