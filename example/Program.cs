@@ -80,6 +80,18 @@ namespace ElleLix.HistClient.UI.Example
             AddPage("Retrieval options", retrieval);
             retrieval.PopulateControls(false);
             retrieval.SetDefaults();
+            AddPage("Server connection", new aaServerConnectionControl { Server = server });
+            AddButton("Servers...", () => aaServersConfigurator.EditServersList(m_servers, this, server, false, false));
+            AddButton("History servers...", () => aaServersConfigurator.EditServersList(m_servers, this, null, true, true));
+            foreach (aaUserNotification notice in Enum.GetValues(typeof(aaUserNotification)))
+            {
+                AddButton("Notify " + notice, delegate
+                {
+                    object data = null;
+                    bool handled = aaServerNotifications.NotifyUser(this, server, notice, "The server reports: " + notice + ".", ref data);
+                    MessageBox.Show(this, "NotifyUser returned " + handled + (data != null ? "; new server object for " + data : ""));
+                });
+            }
             AddPage("Editable list", EditableList());
         }
 
