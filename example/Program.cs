@@ -3,8 +3,12 @@
  * and opens each dialog from a button.
  */
 using System;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Drawing;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using ElleLix.HistClient.Database;
 
 namespace ElleLix.HistClient.UI.Example
@@ -92,6 +96,19 @@ namespace ElleLix.HistClient.UI.Example
                     MessageBox.Show(this, "NotifyUser returned " + handled + (data != null ? "; new server object for " + data : ""));
                 });
             }
+            AddButton("COM registration", () =>
+            {
+                // As the registration tool does: each COM class's registration hook, handed its type.
+                string keys = "";
+                foreach (Type t in typeof(aaPenProperties).Assembly.GetTypes())
+                {
+                    var hook = t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault(m => m.IsDefined(typeof(ComRegisterFunctionAttribute)));
+                    hook?.Invoke(null, new object[] { t });
+                    string key = @"CLSID\{" + t.GUID.ToString().ToUpperInvariant() + "}";
+                    keys += hook == null ? "" : @"HKCR\" + key + " = " + Registry.ClassesRoot.OpenSubKey(key).GetValue(null) + "\n";
+                }
+                MessageBox.Show(this, keys, "COM registration");
+            });
             AddPage("Editable list", EditableList());
         }
 
