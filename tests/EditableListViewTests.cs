@@ -1,8 +1,8 @@
 using System;
 using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static ElleLix.HistClient.UI.Tests.Reach;
 
 namespace ElleLix.HistClient.UI.Tests
 {
@@ -12,11 +12,6 @@ namespace ElleLix.HistClient.UI.Tests
     /// </summary>
     public class EditableListViewTests
     {
-        static object Call(object target, Type type, string method, params object[] args)
-        {
-            return type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
-        }
-
         /// <summary>A shown form holding a list (columns 80, 100, 60 wide; rows a0 b0 c0 ...) and a hidden TextBox.</summary>
         static Form Show(out aaEditableListView list, out TextBox editor)
         {

@@ -1,12 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Security;
 using System.Windows.Forms;
 using ElleLix.HistClient.Database;
 using Xunit;
+using static ElleLix.HistClient.UI.Tests.Reach;
 
 namespace ElleLix.HistClient.UI.Tests
 {
@@ -16,17 +16,11 @@ namespace ElleLix.HistClient.UI.Tests
     /// </summary>
     public class ServerConnectionTests
     {
-        static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
         static void Type(TextBox box, string text)
         {
-            MethodInfo onKeyPress = typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance);
             foreach (char c in text)
             {
-                onKeyPress.Invoke(box, new object[] { new KeyPressEventArgs(c) });
+                Call(box, typeof(Control), "OnKeyPress", new KeyPressEventArgs(c));
             }
         }
 

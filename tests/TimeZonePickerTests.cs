@@ -1,9 +1,9 @@
 using System;
-using System.Reflection;
 using System.Windows.Forms;
 using ElleLix.HistClient.Database;
 using ElleLix.HistClient.UI.TimeZonePicker;
 using Xunit;
+using static ElleLix.HistClient.UI.Tests.Reach;
 
 namespace ElleLix.HistClient.UI.Tests
 {
@@ -53,17 +53,11 @@ namespace ElleLix.HistClient.UI.Tests
 
                 // Double-clicking the server's row picks its zone.
                 list.Items[2].Selected = true;
-                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(list, new object[] { EventArgs.Empty });
+                Call(list, typeof(Control), "OnDoubleClick", EventArgs.Empty);
                 Assert.Equal(2, changes);
                 Assert.Equal("Europe/Berlin", picker.TimeZone.Name);
                 Assert.Equal("Europe/Berlin", list.Items[0].SubItems[1].Text);
             }
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
 
         private static string[] Column(ListView list, int column)

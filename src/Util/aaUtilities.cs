@@ -33,8 +33,9 @@ namespace ElleLix.HistClient.Util
         }
 
         /// <summary>
-        /// Makes every NumericUpDown under the control take a typed value at once, so that a value
-        /// typed without leaving the box is not lost.
+        /// Makes every NumericUpDown under the control take typed digits as its value at once (reading
+        /// Value parses the typed text), so that ValueChanged follows the typing and a value typed
+        /// without leaving the box is not lost.
         /// </summary>
         public static void HookNumericUpDown(Control control)
         {
@@ -43,7 +44,7 @@ namespace ElleLix.HistClient.Util
                 NumericUpDown upDown = child as NumericUpDown;
                 if (upDown != null)
                 {
-                    upDown.KeyUp += delegate { decimal value = upDown.Value; };
+                    upDown.TextChanged += delegate { decimal value = upDown.Value; };
                 }
                 HookNumericUpDown(child);
             }
