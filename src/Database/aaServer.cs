@@ -116,7 +116,7 @@ namespace ElleLix.HistClient.Database
                 {
                     return "Managed account";
                 }
-                return TrustedConnection ? "Windows integrated" : "SQL Server login";
+                return TrustedConnection ? "Windows integrated" : "SQL login";
             }
         }
 

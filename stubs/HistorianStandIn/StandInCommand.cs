@@ -1,4 +1,4 @@
-// Stands in for a command sent to the historian server (SQL Server): the statement is computed
+// Stands in for a command sent to the historian server: the statement is computed
 // by StandInQuery over the data file's tables and read back through a DataTableReader.
 using System;
 using System.Data;

@@ -1,4 +1,4 @@
-// Stands in for a connection to the historian server (SQL Server). Open checks the server name
+// Stands in for a connection to the historian server. Open checks the server name
 // and the login against the data file's Server and Login tables: an SQL login needs its
 // password; a trusted connection logs on as the current OS user.
 using System;

@@ -1,4 +1,4 @@
-// Stands in for the historian server's ADO.NET provider (SQL Server): the factory that
+// Stands in for the historian server's ADO.NET provider: the factory that
 // DbProviderFactories hands out for the invariant name "HistorianStandIn".
 using System.Data.Common;
 

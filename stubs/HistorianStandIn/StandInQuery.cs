@@ -1,4 +1,4 @@
-// Stands in for the historian server's query engine (SQL Server): computes the statements the
+// Stands in for the historian server's query engine: computes the statements the
 // client sends from the data file's tables. Understood: SET QUOTED_IDENTIFIER ON|OFF, and
 //   SELECT item, ... FROM table [WHERE column = value AND ...]
 // where an item is [alias =] expression [[AS] alias] or *, an expression a column, a literal,
