@@ -16,10 +16,7 @@ namespace ElleLix.HistClient.UI.Tests
             Assert.Equal("Europe/Berlin", server.TimeZoneRegistryName);
             Assert.True(((IServerBase)server).IsVersion10Pt2OrHigher);
 
-            IServerInterface wrong = (IServerInterface)aaServerFactory.Create("localhost", false);
-            wrong.TrustedConnection = false;
-            wrong.LoginID = "historian";
-            wrong.Password = Util.aaUtilities.StringToSecureConvt("guess");
+            IServerInterface wrong = StandInServer.NotLoggedOn("guess");
             string reason;
             Assert.False(wrong.LogOn(out reason));
             Assert.False(wrong.LoggedOn);

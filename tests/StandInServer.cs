@@ -8,13 +8,20 @@ namespace ElleLix.HistClient.UI.Tests
     /// </summary>
     static class StandInServer
     {
-        /// <summary>A new server object for localhost with the SQL login, logged on.</summary>
-        public static IServerInterface LoggedOn()
+        /// <summary>A new server object for localhost with the SQL login and this password, not logged on.</summary>
+        public static IServerInterface NotLoggedOn(string password = "standin")
         {
             IServerInterface server = (IServerInterface)aaServerFactory.Create("localhost", false);
             server.TrustedConnection = false;
             server.LoginID = "historian";
-            server.Password = Util.aaUtilities.StringToSecureConvt("standin");
+            server.Password = Util.aaUtilities.StringToSecureConvt(password);
+            return server;
+        }
+
+        /// <summary>A new server object for localhost with the SQL login, logged on.</summary>
+        public static IServerInterface LoggedOn()
+        {
+            IServerInterface server = NotLoggedOn();
             string reason;
             if (!server.LogOn(out reason))
                 throw new System.InvalidOperationException("The stand-in server refused the log on: " + reason);

@@ -13,10 +13,7 @@ namespace ElleLix.HistClient.UI.Tests
         public void ShowsClientAndServerZonesFollowsSelectionAndServerState()
         {
             // The stand-in server, not yet logged on: its zone is unknown until it is.
-            IServerInterface server = (IServerInterface)aaServerFactory.Create("localhost", false);
-            server.TrustedConnection = false;
-            server.LoginID = "historian";
-            server.Password = Util.aaUtilities.StringToSecureConvt("standin");
+            IServerInterface server = StandInServer.NotLoggedOn();
             IServersInterface servers = aaServersFactory.Create(false);
             servers.AddServer(server);
             aaTimeZone local = new aaTimeZoneList().LocalTimeZone;
