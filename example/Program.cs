@@ -152,7 +152,9 @@ namespace ElleLix.HistClient.UI.Example
                 status.Text = "Sort glyph: column " + e.Column + " " + order;
             };
             add.Click += (s, e) => list.StartEditing(editor, list.Items.Add(new ListViewItem(new[] { "", "", "" })), 0, 0);
-            panel.Controls.AddRange(new Control[] { editor, list, add, status });
+            Button scroll = new Button { Text = "Scroll right", Bounds = new Rectangle(96, 188, 90, 26) };
+            scroll.Click += (s, e) => { list.Scroll(120, 0); status.Text = "Scroll(120, 0) sent; GetHScrollPos() = " + list.GetHScrollPos(); };
+            panel.Controls.AddRange(new Control[] { editor, list, add, scroll, status });
             return panel;
         }
 

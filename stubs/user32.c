@@ -6,15 +6,14 @@
  *
  * Mono's ListView is drawn in managed code and has no native control behind its handle, so this
  * library keeps, for each window handle it is sent, the state that these messages write and read:
- * the extended list-view style, the scroll positions moved by LVM_SCROLL, and a header whose items
- * hold their format flags. Nothing here reaches Mono's own controls.
+ * the extended list-view style and a header whose items hold their format flags. Nothing here
+ * reaches Mono's own controls: it cannot scroll a list or read its scroll bars or column order.
  */
 #include <pthread.h>
 #include <stdint.h>
 #include <stdlib.h>
 
 #define LVM_FIRST 0x1000
-#define LVM_SCROLL (LVM_FIRST + 20)
 #define LVM_GETHEADER (LVM_FIRST + 31)
 #define LVM_SETEXTENDEDLISTVIEWSTYLE (LVM_FIRST + 54)
 #define LVM_GETEXTENDEDLISTVIEWSTYLE (LVM_FIRST + 55)
@@ -24,8 +23,6 @@
 #define HDM_SETITEM (HDM_FIRST + 12)
 #define HDI_FORMAT 0x4
 #define HDF_STRING 0x4000
-#define SB_HORZ 0
-#define SB_VERT 1
 
 /* The header item record as the callers lay it out (HDITEM without the later state field). */
 typedef struct
@@ -54,7 +51,6 @@ typedef struct
 {
     intptr_t hwnd;
     unsigned int ext_style;
-    int scroll[2];
     header *hdr;
 } window;
 
@@ -77,7 +73,6 @@ static window *find_window(intptr_t hwnd, int create)
     window *w = &windows[window_count++];
     w->hwnd = hwnd;
     w->ext_style = 0;
-    w->scroll[0] = w->scroll[1] = 0;
     w->hdr = NULL;
     return w;
 }
@@ -143,21 +138,14 @@ static intptr_t list_message(window *w, unsigned int msg, intptr_t wParam, intpt
     }
     case LVM_GETCOLUMNORDERARRAY:
     {
-        /* Columns are never dragged in the header here, so display order is index order. */
+        /* Mono's column order is out of reach: a host that sets AllowColumnReorder gets creation
+           order here, whatever order the user dragged the columns into. */
         int count = (int)wParam;
         int *order = (int *)lParam;
         if (order == NULL || count < 0)
             return 0;
         for (int i = 0; i < count; i++)
             order[i] = i;
-        return 1;
-    }
-    case LVM_SCROLL:
-    {
-        /* The deltas arrive as 32-bit ints; positions cannot go below the start. */
-        int dx = (int)wParam, dy = (int)lParam;
-        w->scroll[SB_HORZ] = w->scroll[SB_HORZ] + dx < 0 ? 0 : w->scroll[SB_HORZ] + dx;
-        w->scroll[SB_VERT] = w->scroll[SB_VERT] + dy < 0 ? 0 : w->scroll[SB_VERT] + dy;
         return 1;
     }
     case LVM_GETHEADER:
@@ -191,13 +179,9 @@ intptr_t SendMessage(intptr_t hWnd, unsigned int msg, intptr_t wParam, intptr_t 
     return result;
 }
 
+/* A list's scroll bars are Mono's managed ones, out of reach here: no position is known, so 0, as
+   for a window without that bar. LVM_SCROLL falls to the unknown messages and fails. */
 int GetScrollPos(intptr_t hWnd, int bar)
 {
-    int pos = 0;
-    pthread_mutex_lock(&lock);
-    window *w = find_window(hWnd, 0);
-    if (w != NULL && (bar == SB_HORZ || bar == SB_VERT))
-        pos = w->scroll[bar];
-    pthread_mutex_unlock(&lock);
-    return pos;
+    return 0;
 }

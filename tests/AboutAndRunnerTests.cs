@@ -35,6 +35,16 @@ namespace ElleLix.HistClient.UI.Tests
         }
 
         [Fact]
+        public void AboutBox_OpensForAnUnlistedType()
+        {
+            using (var dialog = new HCAboutDialog((ApplicationType)99))
+            {
+                Assert.Equal("", dialog.Text);
+                Assert.StartsWith(new aaHistClientGlobalFunctions().GetAFVersion() + ", ", dialog.Controls.Find("lbl_version", true)[0].Text);
+            }
+        }
+
+        [Fact]
         public void WorkbookRunner_ReportsMissingAddinThenFailedActivation()
         {
             string addin = Path.Combine(aaUtilities.GetInstallFolder(), "HistClient.xla");

@@ -34,7 +34,7 @@ namespace ElleLix.HistClient.Util
 
         public string GetString(string key)
         {
-            return m_resources.GetString(key);
+            return m_resources.GetString(key) ?? string.Empty;
         }
 
         public string Format(string key, params object[] args)
