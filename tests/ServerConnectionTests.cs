@@ -24,6 +24,17 @@ namespace ElleLix.HistClient.UI.Tests
             }
         }
 
+        /// <summary>Types into a NumericUpDown's own text box as the keyboard does: select all, then WM_CHAR a key.</summary>
+        static void Type(NumericUpDown box, string text)
+        {
+            TextBox edit = box.Controls.OfType<TextBox>().Single();
+            edit.SelectAll();
+            foreach (char c in text)
+            {
+                Call(edit, typeof(Control), "WndProc", Message.Create(edit.Handle, 0x0102, (IntPtr)c, IntPtr.Zero));
+            }
+        }
+
         static string Plain(SecureString secure)
         {
             IntPtr p = Marshal.SecureStringToBSTR(secure);
@@ -87,12 +98,20 @@ namespace ElleLix.HistClient.UI.Tests
             Field<RadioButton>(control, "rdoLoginSQL").Checked = true;
             Assert.True(Field<TextBox>(control, "txtLoginID").Enabled && Field<TextBox>(control, "txtPassword").Enabled);
 
-            // Typed characters reach Password; the box shows only stars.
+            // Typed characters reach Password, not the server until CopyTo; the box shows only stars.
             TextBox password = Field<TextBox>(control, "txtPassword");
-            control.Password = new SecureString();
+            password.SelectAll();
             Type(password, "s3cret\b!");
             Assert.Equal("s3cre!", Plain(control.Password));
             Assert.Equal("******", password.Text);
+            Assert.Equal("standin", Plain(server.Password));
+
+            // Every typed digit of a timeout counts.
+            int changes = 0;
+            control.OnChanged += delegate { changes++; };
+            Type(Field<NumericUpDown>(control, "nudConnectionTimeout"), "45");
+            Assert.Equal(45, control.ConnectionTimeout);
+            Assert.Equal(2, changes);
 
             control.LoginID = "other";
             control.QueryTimeout = 300;
@@ -100,6 +119,17 @@ namespace ElleLix.HistClient.UI.Tests
             Assert.Equal("other", server.LoginID);
             Assert.Equal(300, server.QueryTimeout);
             Assert.Equal("s3cre!", Plain(server.Password));
+            Assert.Equal(45, server.LoginTimeout);
+
+            // An HTTP server keeps its base URL and virtual directory, and connects to both.
+            var web = (IServerInterface)aaServerFactory.Create("localhost", true);
+            web.BaseURLAddress = "http://localhost:8080";
+            web.VirtualDirectoryName = "hist";
+            new aaServerConnectionControl { Server = web }.CopyTo(web);
+            string reason;
+            Assert.True(web.LogOn(out reason), reason);
+            Assert.Equal("hist", web.VirtualDirectoryName);
+            Assert.Equal("http://localhost:8080/hist", Field<System.Data.Common.DbConnection>(web, "m_connection").DataSource);
         }
     
         [Fact]

@@ -67,7 +67,7 @@ namespace ElleLix.HistClient.Database
         bool UseHttp { get; set; }
 
         /// <summary>
-        /// Gets or sets the base URL for HTTP access.
+        /// Gets the base URL for HTTP access joined with the virtual directory; sets the base URL alone.
         /// </summary>
         string BaseURLAddress { get; set; }
 

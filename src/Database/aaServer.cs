@@ -33,6 +33,8 @@ namespace ElleLix.HistClient.Database
         private string m_machineName;
         private string m_timeZoneRegistryName;
         private string m_build;
+        private SecureString m_password;
+        private string m_baseURL;
 
         /// <summary>
         /// Creates a server of the given name with the default connection settings.
@@ -79,7 +81,14 @@ namespace ElleLix.HistClient.Database
 
         public string LoginID { get; set; }
 
-        public SecureString Password { get; set; }
+        /// <summary>
+        /// Hands out and keeps copies, so that the server's password changes only through this setter.
+        /// </summary>
+        public SecureString Password
+        {
+            get { return m_password.Copy(); }
+            set { m_password = value.Copy(); }
+        }
 
         public bool RetainPassword { get; set; }
 
@@ -89,7 +98,15 @@ namespace ElleLix.HistClient.Database
 
         public bool UseHttp { get; set; }
 
-        public string BaseURLAddress { get; set; }
+        /// <summary>
+        /// Gets the base URL joined with the virtual directory, the address that the connection
+        /// control shows and splits again; sets the base URL alone.
+        /// </summary>
+        public string BaseURLAddress
+        {
+            get { return string.IsNullOrEmpty(m_baseURL) ? m_baseURL : m_baseURL.TrimEnd('/') + "/" + VirtualDirectoryName; }
+            set { m_baseURL = value; }
+        }
 
         public string VirtualDirectoryName { get; set; }
 
@@ -332,7 +349,7 @@ namespace ElleLix.HistClient.Database
             DbProviderFactory factory = DbProviderFactories.GetFactory(string.IsNullOrEmpty(provider) ? DefaultProvider : provider);
             DbConnectionStringBuilder builder = new DbConnectionStringBuilder();
             builder["Data Source"] = UseHttp
-                ? BaseURLAddress.TrimEnd('/') + "/" + VirtualDirectoryName
+                ? BaseURLAddress
                 : m_name;
             if (TrustedConnection || UseHttp)
             {
@@ -360,7 +377,7 @@ namespace ElleLix.HistClient.Database
 
         private string PlainPassword()
         {
-            IntPtr text = Marshal.SecureStringToGlobalAllocUnicode(Password);
+            IntPtr text = Marshal.SecureStringToGlobalAllocUnicode(m_password);
             try
             {
                 return Marshal.PtrToStringUni(text);

@@ -33,9 +33,10 @@ namespace ElleLix.HistClient.Util
         }
 
         /// <summary>
-        /// Makes every NumericUpDown under the control take typed digits as its value at once (reading
-        /// Value parses the typed text), so that ValueChanged follows the typing and a value typed
-        /// without leaving the box is not lost.
+        /// Makes every NumericUpDown under the control take typed digits as its value at once, so that
+        /// ValueChanged follows the typing and a value typed without leaving the box is not lost. The
+        /// text is parsed here: reading Value to parse it ends the user's edit under Mono, and later
+        /// digits would not count.
         /// </summary>
         public static void HookNumericUpDown(Control control)
         {
@@ -44,7 +45,14 @@ namespace ElleLix.HistClient.Util
                 NumericUpDown upDown = child as NumericUpDown;
                 if (upDown != null)
                 {
-                    upDown.TextChanged += delegate { decimal value = upDown.Value; };
+                    upDown.TextChanged += delegate
+                    {
+                        decimal value;
+                        if (decimal.TryParse(upDown.Text, out value) && value >= upDown.Minimum && value <= upDown.Maximum)
+                        {
+                            upDown.Value = value;
+                        }
+                    };
                 }
                 HookNumericUpDown(child);
             }
