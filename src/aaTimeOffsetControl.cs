@@ -212,9 +212,8 @@ namespace ElleLix.HistClient.UI
             DisplayMember = "DisplayString";
             ValueMember = "Object";
 
-            //register callbacks for SelectedIndexChanged, KeyDown, KeyPress and TextChanged
+            //register callbacks for SelectedIndexChanged, KeyPress and TextChanged (keys down come through OnKeyDown)
             SelectedIndexChanged += new System.EventHandler(this.cbo_SelectedIndexChanged);
-            KeyDown += new KeyEventHandler(this.cbo_KeyDown);
             KeyPress += new KeyPressEventHandler(this.cbo_KeyPress);
             TextChanged += new System.EventHandler(this.aaTimeOffsetControl_TextChanged);
 
@@ -302,7 +301,6 @@ namespace ElleLix.HistClient.UI
             LeftTimeOffsetControl = null;
             if (disposing)
             {
-                KeyDown -= new KeyEventHandler(this.cbo_KeyDown);
                 KeyPress -= new KeyPressEventHandler(this.cbo_KeyPress);
                 TextChanged -= new System.EventHandler(this.aaTimeOffsetControl_TextChanged);
                 SelectedIndexChanged -= new System.EventHandler(this.cbo_SelectedIndexChanged);
@@ -1779,6 +1777,8 @@ namespace ElleLix.HistClient.UI
                 // these predefined stuff usually require the trend viewer to be in a full moving mode.
                 aaTimeRangeEnumeration predefDuration = (aaTimeRangeEnumeration)m_SelectedValue;
                 FireResolutionChanged(predefDuration, true);
+                // the ForeColor getter shows the offset text and forgets the selection: Windows reads it when it paints the box, Mono only for the open list
+                Color foreColor = ForeColor;
             }
             catch (Exception ex)
             {
@@ -1786,9 +1786,14 @@ namespace ElleLix.HistClient.UI
             }
         }
 
-        private void cbo_KeyDown(Object sender, KeyEventArgs e)
+        // a key handled here must not reach the ComboBox's own key handling: Mono's (a KeyDown handler) would move the open list's selection again
+        protected override void OnKeyDown(KeyEventArgs e)
         {
-            HandleKeyDown(sender, e);
+            HandleKeyDown(this, e);
+            if (!e.Handled)
+            {
+                base.OnKeyDown(e);
+            }
         }
 
         private void cbo_KeyPress(Object sender, KeyPressEventArgs e)

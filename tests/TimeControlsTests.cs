@@ -18,11 +18,11 @@ namespace ElleLix.HistClient.UI.Tests
             public void Type(char c) => OnTextBoxKeyPress(Box, new KeyPressEventArgs(c));
         }
 
-        /// <summary>The offset control with its key events reachable.</summary>
+        /// <summary>The offset control with its key messages and events reachable.</summary>
         class KeyedOffset : aaTimeOffsetControl
         {
             public KeyedOffset(aaDateModeEnumeration mode) : base(mode) { }
-            public void Key(Keys key) => OnKeyDown(new KeyEventArgs(key));
+            public void Key(Keys key) { var m = Message.Create(Handle, 0x100, (IntPtr)key, IntPtr.Zero); WndProc(ref m); }   // WM_KEYDOWN
             public void Type(char c) => OnKeyPress(new KeyPressEventArgs(c));
             public void Enter() => OnEnter(EventArgs.Empty);
         }
@@ -56,6 +56,7 @@ namespace ElleLix.HistClient.UI.Tests
         [Fact]
         public void TimeOffset_ListsRangesPerDateModeAndTakesChosenOrTypedOffset()
         {
+            string sep = CultureInfo.CurrentCulture.DateTimeFormat.TimeSeparator;
             foreach (var mode in new[] { aaDateModeEnumeration.Absolute, aaDateModeEnumeration.Relative })
             {
                 using (var form = new Form())
@@ -74,20 +75,22 @@ namespace ElleLix.HistClient.UI.Tests
                     Assert.Equal(aaTimeRangeEnumeration.TwoHours, Assert.Single(raised));
                     Assert.Equal(TimeSpan.FromHours(2), offset.ResolutionInTimeSpan);
                     Assert.Equal(2 * 3600000, offset.Resolution);
+                    Assert.Equal("[00] 02" + sep + "00" + sep + "00.000", offset.Text);   // the offset text, not the range's name
 
-                    offset.Enter();                            // shows "[00] 02:00:00.000", caret on the days
+                    offset.Enter();                            // caret on the days
                     offset.Key(Keys.Right);
                     offset.Key(Keys.Right);                    // caret to the hours
                     offset.Type('1');
                     offset.Type('3');                          // hours 02 -> 12 -> 13
                     offset.Key(Keys.Enter);
-                    Assert.Equal(2, raised.Count);
+                    Assert.Equal(new[] { aaTimeRangeEnumeration.TwoHours, aaTimeRangeEnumeration.Custom }, raised.ToArray());
                     Assert.Equal(TimeSpan.FromHours(13), offset.ResolutionInTimeSpan);
 
-                    offset.DroppedDown = true;                 // Enter on the open list takes its range again
-                    offset.HelperFunctionToHandleEnterKey();
-                    Assert.Equal(aaTimeRangeEnumeration.TwoHours, raised.Last());
-                    Assert.Equal(2 * 3600000, offset.Resolution);
+                    offset.DroppedDown = true;                 // on the open list one Down moves one row and Enter takes it
+                    offset.Key(Keys.Down);
+                    offset.Key(Keys.Enter);
+                    Assert.Equal(aaTimeRangeEnumeration.FourHours, raised.Last());
+                    Assert.Equal(4 * 3600000, offset.Resolution);
                 }
             }
         }
