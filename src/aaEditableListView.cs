@@ -63,7 +63,7 @@ namespace ElleLix.HistClient.UI
         internal struct NMHDR_
         {
             public IntPtr hwndFrom;
-            public int idFrom;
+            public IntPtr idFrom;
             public int code;
             /// <summary>
             /// Every field starts at zero, whatever arguments are passed.
@@ -71,7 +71,7 @@ namespace ElleLix.HistClient.UI
             public NMHDR_(int i, int j, int k)
             {
                 hwndFrom = (IntPtr)0;
-                idFrom = 0;
+                idFrom = IntPtr.Zero;
                 code = 0;
             }
         }
@@ -395,8 +395,6 @@ namespace ElleLix.HistClient.UI
         protected override void OnDragEnter(System.Windows.Forms.DragEventArgs e)
         {
             if (e == null) throw new ArgumentNullException("e");
-
-            base.OnDragEnter(e);
 
             if (AllowRowDragAndDrop == false)
             {
@@ -958,14 +956,14 @@ namespace ElleLix.HistClient.UI
             {
 
                 this.AllowDrop = false;
-                // Image lists assigned to the control are disposed along with it, so a list shared
-                // with another control becomes unusable there too.
+                // Image lists assigned to the control are only let go, as their owner may share
+                // them with another control.
                 if (this.SmallImageList != null)
-                    this.SmallImageList.Dispose();
+                    this.SmallImageList = null;
                 if (LargeImageList != null)
-                    LargeImageList.Dispose();
+                    LargeImageList = null;
                 if (this.StateImageList != null)
-                    this.StateImageList.Dispose();
+                    this.StateImageList = null;
                 this.AllowDrop = false;
             }
 

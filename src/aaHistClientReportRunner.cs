@@ -93,6 +93,9 @@ namespace ElleLix.HistClient.UI
                         paramArray[7] = paramArray[8] = paramArray[9] = paramArray[10] =
                         paramArray[11] = paramArray[12] = Missing.Value;
 
+                    object documentsObject = wordApplicationType.InvokeMember("Documents", BindingFlags.GetProperty, null, wordApp, null);
+                    documentsObject.GetType().InvokeMember("Open", BindingFlags.InvokeMethod, null, documentsObject, paramArray);
+
                     //Run macro
                     string retVal = wordApplicationType.InvokeMember(
                         "Run",

@@ -324,7 +324,8 @@ namespace ElleLix.HistClient.UI
             {
                 PenWidthChanged( sender, e );
 
-                Parent.Invalidate( true );
+                if( Parent != null )
+                    Parent.Invalidate( true );
             }
         }
 

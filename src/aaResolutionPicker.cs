@@ -450,6 +450,7 @@ namespace ElleLix.HistClient.UI
             {
                 case Keys.Return:
                     if (Text.CompareTo(m_TextOnEnter) != 0) FireResolutionChanged(this, e);
+                    m_TextOnEnter = Text;
                     e.Handled = true;
                     break;
 

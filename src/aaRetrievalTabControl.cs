@@ -189,6 +189,8 @@ namespace ElleLix.HistClient.UI {
           foreach (string lSingleValue in lTextBox.Text.Split(lListSeprator, StringSplitOptions.None)) {
             double.Parse(lSingleValue);
           }
+        } else {
+          double.Parse(lTextBox.Text);
         }
 
         if (cboAnalogFilters.SelectedValue.ToString().Equals(aaAnalogFilter.SigmaFilter.ToString())) {
@@ -846,6 +848,7 @@ namespace ElleLix.HistClient.UI {
         m_bPopulating = false;
       } catch (Exception e) {
         Logger.LogWarning(string.Format("Error in PopualteControls : {0}", e.Message));
+        m_bPopulating = false;
       }
     }
 
@@ -2074,7 +2077,7 @@ namespace ElleLix.HistClient.UI {
           }
         }
         if (cboAnalogFilters.SelectedValue == null) {
-          cboAnalogFilters.SelectedValue = sOldAnalogFilter;
+          cboAnalogFilters.SelectedValue = Enum.Parse(typeof(aaAnalogFilter), sOldAnalogFilter.Split('(')[0]);
         }
       }
     }
@@ -2385,7 +2388,7 @@ namespace ElleLix.HistClient.UI {
     /// <param name="sender">The source of the event.</param>
     /// <param name="e">A System.EventArgs that contains event data.</param>
     private void textFilterSecondParam_Enter(object sender, System.EventArgs e){
-      ToolTip toolTip = new ToolTip();
+      if (toolTip == null) toolTip = new ToolTip();
       toolTip.SetToolTip(this.textFilterSecondParam, string.Format(Globalization.CultureInfo.CurrentCulture,
                                                        s_localizer.GetString("aaSnapToBaseValueTooltip"),
                                                        Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator
@@ -2407,6 +2410,7 @@ namespace ElleLix.HistClient.UI {
     string sLastValidCutOff       = string.Empty;   
     string sLastValidTolerance    = string.Empty;
     string sLastValidBaseValues   = string.Empty;
+    ToolTip toolTip;
 
     #endregion
   }

@@ -102,7 +102,8 @@ namespace ElleLix.HistClient.UI
                 string baseURL = txtBaseURL.Text.Trim();
                 if (string.IsNullOrWhiteSpace(baseURL)) return string.Empty;
 
-                Uri url = new Uri(baseURL);
+                Uri url;
+                if (!Uri.TryCreate(baseURL, UriKind.Absolute, out url)) return baseURL;
                 baseURL = url.PathAndQuery;
                 if (string.IsNullOrWhiteSpace(baseURL))
                 {
@@ -747,6 +748,7 @@ namespace ElleLix.HistClient.UI
             }
             else
             {
+                isManagedAccountSelected = false;
                 if (aaServersConfigurator.i_ServerCount == 0)
                 {
                     txtBaseURL.Text = string.Empty;
@@ -1019,6 +1021,11 @@ namespace ElleLix.HistClient.UI
             {
                 if (txtPassword.SelectionStart < txtPassword.Text.Length)
                 {
+                    if (_secureString.IsReadOnly())
+                    {
+                        _secureString = _secureString.Copy();
+                    }
+
                     _secureString.RemoveAt(txtPassword.SelectionStart);
                 }
             }
@@ -1033,8 +1040,8 @@ namespace ElleLix.HistClient.UI
             {
                 ProcessBackspace();
             }
-            // anything else
-            else
+            // anything else but Enter, Escape and control key combinations
+            else if (!char.IsControl(e.KeyChar))
             {
                 ProcessNewCharacter(e.KeyChar);
             }

@@ -402,7 +402,7 @@ namespace ElleLix.HistClient.UI
 
             // Rename tracking: the table maps each server's name when Servers was assigned to its
             // latest name, so a chain of renames keeps its first key.
-            if (m_bIsUpdateOnly) // if Agent CM 
+            if (m_bIsUpdateOnly && lstServers.SelectedItem != null) // if Agent CM 
             {
                 // Rename the Datasource name 
                 // if the name is presend in m_serverNamesChanged - get the current name and add it

@@ -325,14 +325,14 @@ namespace ElleLix.HistClient.UI
         }
 
         /// <summary>
-        /// Sets the form's height to its Top, plus the hidden group box's top, plus room for three
-        /// close buttons. For example, with Top 100, group box top 250 and a button height of 23,
-        /// the height becomes 100 + 250 + 69 = 419.
+        /// Sets the form's height to the server list editor's top in the form, plus the hidden group
+        /// box's top, plus room for three close buttons. For example, with editor top 0, group box
+        /// top 250 and a button height of 23, the height becomes 0 + 250 + 69 = 319.
         /// </summary>
         private static void AdjustHeightForNonIntouchHistoryList(aaServersConfigurator Configurator)
         {
             Configurator.serverListConfigurator.HideGroupBoxLGHServer();
-            Configurator.Height = Configurator.Top
+            Configurator.Height = Configurator.serverListConfigurator.Top
                     + Configurator.serverListConfigurator.GetGroupBoxLGHServerTop()
                     + Configurator.btnClose.Height * 3;
         }

@@ -574,10 +574,8 @@ namespace ElleLix.HistClient.UI
                 return;
             }
 
-            if (e.KeyCode == Keys.Menu)
-            {
-                m_AltKeyPressed = true;
-            }
+            // only a key pressed with Alt held (Alt+Down) opens the list
+            m_AltKeyPressed = e.Alt;
 
             switch (e.KeyCode)
             {
@@ -1427,11 +1425,11 @@ namespace ElleLix.HistClient.UI
             else
             {
                 sDays = days.ToString(CultureInfo.CurrentCulture);
-                HOURPOSITIONLEFT--;
-                MINUTEPOSITIONLEFT--;
-                SECONDPOSITIONLEFT--;
-                MILLISECONDPOSITIONLEFT--;
             }
+            HOURPOSITIONLEFT = DAYPOSITIONLEFT + (sDays.Length - 1) + 3;
+            MINUTEPOSITIONLEFT = HOURPOSITIONLEFT + 3;
+            SECONDPOSITIONLEFT = MINUTEPOSITIONLEFT + 3;
+            MILLISECONDPOSITIONLEFT = SECONDPOSITIONLEFT + 3;
 
             string tempRetainedText = "[" + sDays + "] " + hours.ToString("00") + ss + minutes.ToString("00") + ss + seconds.ToString("00") + ms + milliSecs.ToString("000");
 
@@ -1558,6 +1556,7 @@ namespace ElleLix.HistClient.UI
                         prevWidth = width;
                     }
                 }
+                g.Dispose();
 
                 if (found)
                 {

@@ -135,6 +135,36 @@ namespace ElleLix.HistClient.UI.Tests
         }
 
         [Fact]
+        public void HeaderTrackAndReleaseNotifications_AreRaised()
+        {
+            aaEditableListView list;
+            TextBox editor;
+            using (Show(out list, out editor))
+            {
+                string raised = "";
+                list.HeaderBeginTrack += () => raised += "track ";
+                list.HeaderMouseUp += () => raised += "release ";
+                // The header as Windows lays it out: window handle, sender id (pointer-sized), then the code.
+                IntPtr header = System.Runtime.InteropServices.Marshal.AllocHGlobal(3 * IntPtr.Size);
+                try
+                {
+                    foreach (int code in new[] { -326, -16 })
+                    {
+                        for (int i = 0; i < 3 * IntPtr.Size; i++)
+                            System.Runtime.InteropServices.Marshal.WriteByte(header, i, 0);
+                        System.Runtime.InteropServices.Marshal.WriteInt32(header, 2 * IntPtr.Size, code);
+                        Call(list, typeof(aaEditableListView), "WndProc", Message.Create(list.Handle, 0x004E, IntPtr.Zero, header));
+                    }
+                }
+                finally
+                {
+                    System.Runtime.InteropServices.Marshal.FreeHGlobal(header);
+                }
+                Assert.Equal("track release ", raised);
+            }
+        }
+
+        [Fact]
         public void SortGlyph_IsSetOnTheHeader_AndNeedsAListView()
         {
             aaEditableListView list;

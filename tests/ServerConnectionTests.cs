@@ -105,6 +105,8 @@ namespace ElleLix.HistClient.UI.Tests
             Assert.Equal("s3cre!", Plain(control.Password));
             Assert.Equal("******", password.Text);
             Assert.Equal("standin", Plain(server.Password));
+            Type(password, "\r\x1b\x01");
+            Assert.Equal("s3cre!", Plain(control.Password));
 
             // Every typed digit of a timeout counts.
             int changes = 0;
@@ -121,6 +123,14 @@ namespace ElleLix.HistClient.UI.Tests
             Assert.Equal("s3cre!", Plain(server.Password));
             Assert.Equal(45, server.LoginTimeout);
 
+            // Delete works on a read-only password too.
+            SecureString readOnly = server.Password;
+            readOnly.MakeReadOnly();
+            control.Password = readOnly;
+            password.SelectionStart = 0;
+            Call(password, typeof(Control), "WndProc", Message.Create(password.Handle, 0x0100, (IntPtr)Keys.Delete, IntPtr.Zero));
+            Assert.Equal("3cre!", Plain(control.Password));
+
             // An HTTP server keeps its base URL and virtual directory, and connects to both.
             var web = (IServerInterface)aaServerFactory.Create("localhost", true);
             web.BaseURLAddress = "http://localhost:8080";
@@ -130,6 +140,12 @@ namespace ElleLix.HistClient.UI.Tests
             Assert.True(web.LogOn(out reason), reason);
             Assert.Equal("hist", web.VirtualDirectoryName);
             Assert.Equal("http://localhost:8080/hist", Field<System.Data.Common.DbConnection>(web, "m_connection").DataSource);
+
+            // An address typed without a scheme is kept as typed.
+            var typed = new aaServerConnectionControl { Server = web };
+            Field<TextBox>(typed, "txtBaseURL").Text = "localhost/web";
+            typed.CopyTo(web);
+            Assert.Equal("localhost/web/hist", web.BaseURLAddress);
         }
     
         [Fact]
@@ -225,6 +241,13 @@ namespace ElleLix.HistClient.UI.Tests
                 Assert.Equal("HISTORY3", updateOnly.ServerNamesChanged["HISTORY1"]);
                 Assert.Null(servers.GetServer("HISTORY1"));
                 Assert.Equal(Path.GetTempPath(), servers.GetServer("HISTORY3").UNCPath);
+
+                // With no selection, typing an existing name updates that server.
+                Field<ListBox>(updateOnly, "lstServers").ClearSelected();
+                updateOnly.LGHServerName = "HISTORY3";
+                updateOnly.LGHUNCPath = AppDomain.CurrentDomain.BaseDirectory;
+                Click(updateOnly, "btnLGHUpdate");
+                Assert.Equal(AppDomain.CurrentDomain.BaseDirectory, servers.GetServer("HISTORY3").UNCPath);
             }
             finally
             {

@@ -91,6 +91,13 @@ namespace ElleLix.HistClient.UI.Tests
                     offset.Key(Keys.Enter);
                     Assert.Equal(aaTimeRangeEnumeration.FourHours, raised.Last());
                     Assert.Equal(4 * 3600000, offset.Resolution);
+
+                    // A one-digit day count keeps the parts in place however often it is set.
+                    offset.ResolutionInTimeSpan = new TimeSpan(3, 4, 5, 6, 7);
+                    offset.ResolutionInTimeSpan = new TimeSpan(3, 4, 5, 6, 7);
+                    string dd, hh, mi, ss, ms;
+                    offset.GetPartsOfTimeOffsetControl(out dd, out hh, out mi, out ss, out ms);
+                    Assert.Equal(new[] { "3", "04", "05", "06", "007" }, new[] { dd, hh, mi, ss, ms });
                 }
             }
         }

@@ -54,6 +54,11 @@ namespace ElleLix.HistClient.UI.Tests
                 Assert.Equal(2, changes);
                 Assert.Equal("Europe/Berlin", picker.TimeZone.Name);
                 Assert.Equal("Europe/Berlin", list.Items[0].SubItems[1].Text);
+
+                // A disposed picker no longer follows the servers.
+                form.Dispose();
+                servers.Remove(server);
+                Assert.Equal(3, list.Items.Count);
             }
         }
 

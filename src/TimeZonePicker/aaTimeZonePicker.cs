@@ -77,7 +77,7 @@ namespace ElleLix.HistClient.UI.TimeZonePicker
 
 		#region Component Designer generated code
         /// <summary>
-        /// Overridden dispose.  This clears the onTimeZoneChanged delegate.
+        /// Overridden dispose.  This clears the onTimeZoneChanged delegate and detaches from the servers.
         /// </summary>
         /// <param name="disposing">True to dispose of managed resources.</param>
         protected override void Dispose(bool disposing)
@@ -88,6 +88,7 @@ namespace ElleLix.HistClient.UI.TimeZonePicker
 
             if (disposing)
             {
+                Servers = null;
                 if (components != null)
                 {
                     components.Dispose();
