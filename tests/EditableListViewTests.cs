@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Xunit;
 using static ElleLix.HistClient.UI.Tests.Reach;
@@ -145,20 +146,20 @@ namespace ElleLix.HistClient.UI.Tests
                 list.HeaderBeginTrack += () => raised += "track ";
                 list.HeaderMouseUp += () => raised += "release ";
                 // The header as Windows lays it out: window handle, sender id (pointer-sized), then the code.
-                IntPtr header = System.Runtime.InteropServices.Marshal.AllocHGlobal(3 * IntPtr.Size);
+                IntPtr header = Marshal.AllocHGlobal(3 * IntPtr.Size);
                 try
                 {
+                    for (int i = 0; i < 3 * IntPtr.Size; i++)
+                        Marshal.WriteByte(header, i, 0);
                     foreach (int code in new[] { -326, -16 })
                     {
-                        for (int i = 0; i < 3 * IntPtr.Size; i++)
-                            System.Runtime.InteropServices.Marshal.WriteByte(header, i, 0);
-                        System.Runtime.InteropServices.Marshal.WriteInt32(header, 2 * IntPtr.Size, code);
+                        Marshal.WriteInt32(header, 2 * IntPtr.Size, code);
                         Call(list, typeof(aaEditableListView), "WndProc", Message.Create(list.Handle, 0x004E, IntPtr.Zero, header));
                     }
                 }
                 finally
                 {
-                    System.Runtime.InteropServices.Marshal.FreeHGlobal(header);
+                    Marshal.FreeHGlobal(header);
                 }
                 Assert.Equal("track release ", raised);
             }
