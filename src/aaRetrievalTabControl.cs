@@ -955,16 +955,16 @@ namespace ElleLix.HistClient.UI {
         return;
       }
 
-      bool bBeforeServerVersion9 = true;
+      bool bServerVersion9OrHigher = true;
       if (m_Server != null) {
-        bBeforeServerVersion9 = m_Server.IsVersion9OrHigher;
+        bServerVersion9OrHigher = m_Server.IsVersion9OrHigher;
       }
 
       grpRetrievalMode.Enabled    = cboRetrievalMode.Enabled = true;
       aaRetrievalMode eMode       = RetrievalMode;
       if (eMode == aaRetrievalMode.AttributeWiseConfiguration) {
         eMode = m_AppRetrievalMode;
-        if (!bBeforeServerVersion9 && 
+        if (!bServerVersion9OrHigher && 
             eMode != aaRetrievalMode.UseClosestRetrieval  && 
             eMode != aaRetrievalMode.Raw) {
           eMode = aaRetrievalMode.UseClosestRetrieval ;
@@ -977,15 +977,15 @@ namespace ElleLix.HistClient.UI {
 
       bEnableFlag = (eMode == aaRetrievalMode.RoundTrip || eMode == aaRetrievalMode.ObtainableValues);
       grpState.Enabled = bEnableFlag;
-      bool bIsRoundTrip = (chkUseState.Checked || !UserCanToggleStateUsage);
-      txtState.Enabled = bEnableFlag ? bIsRoundTrip : false;
+      bool bUseState = (chkUseState.Checked || !UserCanToggleStateUsage);
+      txtState.Enabled = bEnableFlag ? bUseState : false;
         
       chkManualCycles.Visible = UserCanToggleAutoCycles;
 
       bEnableFlag = (eMode == aaRetrievalMode.Delta);
       grpDeadbands.Enabled = bEnableFlag;
 
-      if (m_Server == null || bBeforeServerVersion9) {
+      if (m_Server == null || bServerVersion9OrHigher) {
         switch (eMode) {
           case aaRetrievalMode.UseClosestRetrieval: {
             cboTimeStampRule.Enabled = true;
@@ -1641,8 +1641,8 @@ namespace ElleLix.HistClient.UI {
         aaRetrievalMode eOldMode = this.RetrievalMode;
         try {
           cboRetrievalMode.SelectedValue = value;
-        } catch(Exception ee) {
-          Logger.LogError(ee.ToString());
+        } catch(Exception ex) {
+          Logger.LogError(ex.ToString());
           cboRetrievalMode.SelectedValue = eOldMode;
         }
 
@@ -1679,8 +1679,8 @@ namespace ElleLix.HistClient.UI {
         aaStateCalculation eOldState = this.StateCalculation;
         try {
           cboStateCalculation.SelectedValue = value;
-        } catch (Exception ee) {
-          Logger.LogError(ee.ToString());
+        } catch (Exception ex) {
+          Logger.LogError(ex.ToString());
           cboStateCalculation.SelectedValue = eOldState;
         }
       }
@@ -1750,8 +1750,8 @@ namespace ElleLix.HistClient.UI {
         string sOldState = txtState.Text;
         try {
           txtState.Text = value;
-        } catch (Exception sv) {
-          Logger.LogError(sv.ToString());
+        } catch (Exception ex) {
+          Logger.LogError(ex.ToString());
           txtState.Text = sOldState;
         }
       }
@@ -1969,22 +1969,22 @@ namespace ElleLix.HistClient.UI {
         string lListSeprator = Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator;
 
         if ((cboAnalogFilters != null) && (cboAnalogFilters.SelectedValue != null) && cboAnalogFilters.Enabled) {
-          string analogFilter     = string.Empty;
-          string firstParamDouble = string.Empty;
-          string secParamDouble   = string.Empty;
+          string analogFilter   = string.Empty;
+          string firstParamText = string.Empty;
+          string secParamText   = string.Empty;
 
           if (cboAnalogFilters.SelectedValue.ToString().Equals(aaAnalogFilter.SigmaFilter.ToString(), StringComparison.OrdinalIgnoreCase)) {
             analogFilter = aaAnalogFilter.SigmaFilter.ToString() + "(";
             if (!string.IsNullOrEmpty(textFilterFirstParam.Text.Trim())) {
-              firstParamDouble = textFilterFirstParam.Text.Replace(lDecimalSymbol, DECIMAL_SYSMBOL);
-              analogFilter += firstParamDouble.Trim();
+              firstParamText = textFilterFirstParam.Text.Replace(lDecimalSymbol, DECIMAL_SYSMBOL);
+              analogFilter += firstParamText.Trim();
             }   
             analogFilter += ")";
           } else if (cboAnalogFilters.SelectedValue.ToString().Equals(aaAnalogFilter.DiscreteFilter.ToString(), StringComparison.OrdinalIgnoreCase)) {
             analogFilter = aaAnalogFilter.DiscreteFilter.ToString() + "(";
             if (!string.IsNullOrEmpty(textDiscreteCutOffVal.Text.Trim())) {
-              firstParamDouble = textDiscreteCutOffVal.Text.Replace(lDecimalSymbol, DECIMAL_SYSMBOL);
-              analogFilter += firstParamDouble.Trim();
+              firstParamText = textDiscreteCutOffVal.Text.Replace(lDecimalSymbol, DECIMAL_SYSMBOL);
+              analogFilter += firstParamText.Trim();
             }   
             if (!string.IsNullOrEmpty(cboDiscreteOperator.Text.Trim())) {
               analogFilter += LIST_SEPRATOR + cboDiscreteOperator.Text.Trim();
@@ -1993,12 +1993,12 @@ namespace ElleLix.HistClient.UI {
           } else if (cboAnalogFilters.SelectedValue.ToString().Equals(aaAnalogFilter.SnapTo.ToString(), StringComparison.OrdinalIgnoreCase)) {
             analogFilter = aaAnalogFilter.SnapTo.ToString() + "(";
             if (!string.IsNullOrEmpty(textFilterFirstParam.Text.Trim())) {
-              firstParamDouble = textFilterFirstParam.Text.Replace(lDecimalSymbol, DECIMAL_SYSMBOL);
-              analogFilter += firstParamDouble.Trim();
+              firstParamText = textFilterFirstParam.Text.Replace(lDecimalSymbol, DECIMAL_SYSMBOL);
+              analogFilter += firstParamText.Trim();
             }
             if (!string.IsNullOrEmpty(textFilterSecondParam.Text.Trim())) {
-              secParamDouble = textFilterSecondParam.Text.Replace(lDecimalSymbol, DECIMAL_SYSMBOL).Replace(lListSeprator, LIST_SEPRATOR);
-              analogFilter += LIST_SEPRATOR + secParamDouble.Trim();
+              secParamText = textFilterSecondParam.Text.Replace(lDecimalSymbol, DECIMAL_SYSMBOL).Replace(lListSeprator, LIST_SEPRATOR);
+              analogFilter += LIST_SEPRATOR + secParamText.Trim();
             }
             analogFilter += ")";
           } else if (cboAnalogFilters.SelectedValue.ToString().Equals(aaAnalogFilter.RangeFilter.ToString(), StringComparison.OrdinalIgnoreCase)) {
@@ -2251,8 +2251,7 @@ namespace ElleLix.HistClient.UI {
 
       try {        
         // Explicitly creating an array using TextInfo's ListSeparator
-        char[] lListSeprator = new char[1];
-        lListSeprator = Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator.ToCharArray();
+        char[] lListSeprator = Globalization.CultureInfo.CurrentCulture.TextInfo.ListSeparator.ToCharArray();
 
         foreach (string strDoubleVal in text.Split(lListSeprator)) {
           double.Parse(strDoubleVal.Replace(Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator, DECIMAL_SYSMBOL), System.Globalization.CultureInfo.InvariantCulture);
