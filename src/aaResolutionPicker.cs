@@ -756,7 +756,7 @@ namespace ElleLix.HistClient.UI
             SetTextFromResolution();
             m_eActiveResolutionPart = EnumActiveResolutionPart.Day;
             //don't add a context menu
-            Select(1, 0);
+            Select(DAYPOSITIONLEFT, 0);
             ContextMenu = new ContextMenu();
             base.OnCreateControl();
         }

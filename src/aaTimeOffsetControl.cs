@@ -362,13 +362,11 @@ namespace ElleLix.HistClient.UI
         {
             get
             {
-                long iResolutionInTicks = m_iResolutionInTicks;
-                return new TimeSpan(iResolutionInTicks);
+                return new TimeSpan(m_iResolutionInTicks);
             }
             set
             {
-                TimeSpan resolutionInTimeSpan = (TimeSpan)value;
-                m_iResolutionInTicks = resolutionInTimeSpan.Ticks;
+                m_iResolutionInTicks = value.Ticks;
                 SetTextFromResolution();
             }
         }
@@ -451,10 +449,10 @@ namespace ElleLix.HistClient.UI
 
         protected override void OnLeave(System.EventArgs e)
         {
-            long iresolutionInTicks = m_iResolutionInTicks;
+            long previousResolutionInTicks = m_iResolutionInTicks;
             ExtractResolutionFromText();
 
-            if (iresolutionInTicks != m_iResolutionInTicks)
+            if (previousResolutionInTicks != m_iResolutionInTicks)
             {
                 if (m_SelectedValue != null)
                 {
@@ -1095,9 +1093,8 @@ namespace ElleLix.HistClient.UI
             }
 
             long iVal = 0;
-            int nDays = 0;
-            nDays = NumberOfCharsInDayPortion();
-            HOURPOSITIONLEFT = DAYPOSITIONLEFT + (nDays - 1) + 3;
+            int nDayDigits = NumberOfCharsInDayPortion();
+            HOURPOSITIONLEFT = DAYPOSITIONLEFT + (nDayDigits - 1) + 3;
             MINUTEPOSITIONLEFT = HOURPOSITIONLEFT + 3;
             SECONDPOSITIONLEFT = MINUTEPOSITIONLEFT + 3;
             MILLISECONDPOSITIONLEFT = SECONDPOSITIONLEFT + 3;
@@ -1105,7 +1102,7 @@ namespace ElleLix.HistClient.UI
             switch (m_eActiveResolutionPart)
             {
                 case EnumActiveResolutionPart.Day:
-                    rt = rt.Substring(DAYPOSITIONLEFT, nDays);
+                    rt = rt.Substring(DAYPOSITIONLEFT, nDayDigits);
                     iVal = Convert.ToInt64(rt);
 
                     if (iVal < DAYMAX)
@@ -1118,7 +1115,7 @@ namespace ElleLix.HistClient.UI
                     }
 
                     rt = iVal.ToString("0");
-                    Text = m_RetainedText = m_RetainedText.Substring(0, DAYPOSITIONLEFT) + rt + m_RetainedText.Substring(DAYPOSITIONLEFT + nDays);
+                    Text = m_RetainedText = m_RetainedText.Substring(0, DAYPOSITIONLEFT) + rt + m_RetainedText.Substring(DAYPOSITIONLEFT + nDayDigits);
                     Select(DAYPOSITIONLEFT, 0);
                     break;
 
@@ -1212,9 +1209,8 @@ namespace ElleLix.HistClient.UI
             }
 
             long iVal = 0;
-            int nDays = 0;
-            nDays = NumberOfCharsInDayPortion();
-            HOURPOSITIONLEFT = DAYPOSITIONLEFT + (nDays - 1) + 3;
+            int nDayDigits = NumberOfCharsInDayPortion();
+            HOURPOSITIONLEFT = DAYPOSITIONLEFT + (nDayDigits - 1) + 3;
             MINUTEPOSITIONLEFT = HOURPOSITIONLEFT + 3;
             SECONDPOSITIONLEFT = MINUTEPOSITIONLEFT + 3;
             MILLISECONDPOSITIONLEFT = SECONDPOSITIONLEFT + 3;
@@ -1222,7 +1218,7 @@ namespace ElleLix.HistClient.UI
             switch (m_eActiveResolutionPart)
             {
                 case EnumActiveResolutionPart.Day:
-                    rt = rt.Substring(DAYPOSITIONLEFT, nDays);
+                    rt = rt.Substring(DAYPOSITIONLEFT, nDayDigits);
                     iVal = Convert.ToInt64(rt);
 
                     if (iVal > 0)
@@ -1231,7 +1227,7 @@ namespace ElleLix.HistClient.UI
                     }
 
                     rt = iVal.ToString("00");
-                    Text = m_RetainedText = m_RetainedText.Substring(0, DAYPOSITIONLEFT) + rt + m_RetainedText.Substring(DAYPOSITIONLEFT + nDays);
+                    Text = m_RetainedText = m_RetainedText.Substring(0, DAYPOSITIONLEFT) + rt + m_RetainedText.Substring(DAYPOSITIONLEFT + nDayDigits);
                     Select(DAYPOSITIONLEFT, 0);
                     break;
 
@@ -1338,9 +1334,9 @@ namespace ElleLix.HistClient.UI
             ticksToConvert -= milliSecs * TICKS_IN_A_MILLISEC;
             m_LeftOverTicks = ticksToConvert;
 
-            String ss = System.Windows.Forms.Application.CurrentCulture.DateTimeFormat.TimeSeparator;
-            String ms = System.Windows.Forms.Application.CurrentCulture.NumberFormat.NumberDecimalSeparator;
-            return "[" + days.ToString("00") + "] " + hours.ToString("00") + ss + minutes.ToString("00") + ss + seconds.ToString("00") + ms + milliSecs.ToString("000");
+            String timeSeparator = System.Windows.Forms.Application.CurrentCulture.DateTimeFormat.TimeSeparator;
+            String decimalSeparator = System.Windows.Forms.Application.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+            return "[" + days.ToString("00") + "] " + hours.ToString("00") + timeSeparator + minutes.ToString("00") + timeSeparator + seconds.ToString("00") + decimalSeparator + milliSecs.ToString("000");
         }
 
         private void ExtractResolutionFromText()
@@ -1414,8 +1410,8 @@ namespace ElleLix.HistClient.UI
             ticksToConvert -= milliSecs * TICKS_IN_A_MILLISEC;
             m_LeftOverTicks = ticksToConvert;
 
-            String ss = System.Windows.Forms.Application.CurrentCulture.DateTimeFormat.TimeSeparator;
-            String ms = System.Windows.Forms.Application.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+            String timeSeparator = System.Windows.Forms.Application.CurrentCulture.DateTimeFormat.TimeSeparator;
+            String decimalSeparator = System.Windows.Forms.Application.CurrentCulture.NumberFormat.NumberDecimalSeparator;
 
             string sDays = string.Empty;
             if (days > 9 || days < 1)
@@ -1431,7 +1427,7 @@ namespace ElleLix.HistClient.UI
             SECONDPOSITIONLEFT = MINUTEPOSITIONLEFT + 3;
             MILLISECONDPOSITIONLEFT = SECONDPOSITIONLEFT + 3;
 
-            string tempRetainedText = "[" + sDays + "] " + hours.ToString("00") + ss + minutes.ToString("00") + ss + seconds.ToString("00") + ms + milliSecs.ToString("000");
+            string tempRetainedText = "[" + sDays + "] " + hours.ToString("00") + timeSeparator + minutes.ToString("00") + timeSeparator + seconds.ToString("00") + decimalSeparator + milliSecs.ToString("000");
 
             if (m_SelectedValue != null)
             {
@@ -1638,11 +1634,11 @@ namespace ElleLix.HistClient.UI
             Select(selPt, 0);
         }
 
-        private void FireResolutionChanged(aaTimeRangeEnumeration flag, bool fireEvent)
+        private void FireResolutionChanged(aaTimeRangeEnumeration timeRange, bool fireEvent)
         {
             if (ResolutionChanged != null)
             {
-                ResolutionChanged(flag, fireEvent);
+                ResolutionChanged(timeRange, fireEvent);
             }
         }
 
@@ -1747,9 +1743,8 @@ namespace ElleLix.HistClient.UI
                 Select(DAYPOSITIONLEFT, 0);
                 DroppedDown = false;
 
-                aaTimeRangeEnumeration predefDuration = timeRange;
                 ExtractResolutionFromText();
-                FireResolutionChanged(predefDuration, true);
+                FireResolutionChanged(timeRange, true);
             }
         }
         #endregion
@@ -1759,8 +1754,8 @@ namespace ElleLix.HistClient.UI
             try
             {
                 m_SelectedValue = SelectedValue;
-                TimeSpan convertTo = (TimeSpan)m_AllPredefinedRanges[((aaTimeRangeEnumeration)m_SelectedValue)];
-                m_iResolutionInTicks = convertTo.Ticks;
+                TimeSpan predefinedRange = (TimeSpan)m_AllPredefinedRanges[((aaTimeRangeEnumeration)m_SelectedValue)];
+                m_iResolutionInTicks = predefinedRange.Ticks;
                 // we do not want to extract the resolution here from the drop down values
                 // because the user may have decided to use the drop down only to populate
                 // the values for the offsetControl. Later the user can do some editing.
