@@ -840,7 +840,7 @@ namespace ElleLix.HistClient.UI
             if (rdoUseHTTP.Checked)
             {
                 if (string.IsNullOrWhiteSpace(txtBaseURL.Text) ||
-                    string.Equals(txtBaseURL.Text, "http://localhost", StringComparison.OrdinalIgnoreCase)
+                    string.Equals(txtBaseURL.Text, aaServerConstants.DEFAULTBASEURLADDRESS, StringComparison.OrdinalIgnoreCase)
                     )
                 {
                     VirtualDirectoryName = aaServerConstants.DEFAULTVIRTUALDIRECTORYNAME;

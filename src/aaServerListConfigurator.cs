@@ -454,28 +454,28 @@ namespace ElleLix.HistClient.UI
 			if(serverIndex >= 0)
 			{//Exists -> update
 
-				IServerInterface ele = lstServers.Items[serverIndex] as IServerInterface;
+				IServerInterface existingServer = lstServers.Items[serverIndex] as IServerInterface;
 
 				if(LGHServerMode)
-					ele.UNCPath = LGHUNCPath;
+					existingServer.UNCPath = LGHUNCPath;
 				else
 				{
 					// The HTTP choice is passed to aaServerFactory.Create, so a protocol change
 					// replaces the object: remove, recreate, copy the panel settings, add again.
-					if(serverConnectionControl.UseHTTP != ele.UseHttp)
+					if(serverConnectionControl.UseHTTP != existingServer.UseHttp)
 					{//Switch to new protocol
-						Servers.Remove(ele);
-						ele = aaServerFactory.Create(newServerName, serverConnectionControl.UseHTTP) as IServerInterface;
-						serverConnectionControl.CopyTo(ele);
-						Servers.AddServer(ele);
+						Servers.Remove(existingServer);
+						existingServer = aaServerFactory.Create(newServerName, serverConnectionControl.UseHTTP) as IServerInterface;
+						serverConnectionControl.CopyTo(existingServer);
+						Servers.AddServer(existingServer);
 					}
 					else
 					{//Update existing one
-						serverConnectionControl.CopyTo(ele);
+						serverConnectionControl.CopyTo(existingServer);
 						// Wait cursor covers the Update call; a failed update is reported through
 						// Trace.Assert, not to the user.
 						Cursor c = aaUtilities.SetWaitCursor();
-						bool ok = Servers.Update(ele);
+						bool ok = Servers.Update(existingServer);
 						aaUtilities.RestoreCursor(c);
 						Trace.Assert(ok, "Impossible!", "The server was NOT updated!");
 					}
@@ -604,11 +604,11 @@ namespace ElleLix.HistClient.UI
                     string message;
                     // A trial logon: success means SSO works, so the server is logged off again
                     // and nothing more is done.
-                    bool okToContinue = SelectedServer.LogIn(out message, true);
+                    bool ssoLogonOK = SelectedServer.LogIn(out message, true);
                     SelectedServer.LogOff();
 
                     // if success no need to check for IL (skipp this sequence)
-                    if (okToContinue)
+                    if (ssoLogonOK)
                         return;
 
                     // perform IL - to check if it succeeds
@@ -895,7 +895,7 @@ namespace ElleLix.HistClient.UI
 			bool serverFound = false;
 			// True when the server found by name matches the active mode's type and false when it
 			// doesn't; only a mismatch disables Update below.
-			bool serverTypeIsDifferent = true;
+			bool serverTypeMatchesMode = true;
 			if(m_servers != null)
 			{
 				// Found by the active panel's name, so the Update/Add swap reflects what is typed,
@@ -909,9 +909,9 @@ namespace ElleLix.HistClient.UI
 						||
 						(!LGHServerMode && s.ServerType != aaServerType.AA_SERVER_TYPE_LGH)
 						)
-						serverTypeIsDifferent = true;
+						serverTypeMatchesMode = true;
 					else
-						serverTypeIsDifferent = false;
+						serverTypeMatchesMode = false;
 				}
 			}
 
@@ -926,7 +926,7 @@ namespace ElleLix.HistClient.UI
 				btnAdd.Visible = !serverFound;
 			}
 
-			if(serverFound && !serverTypeIsDifferent)
+			if(serverFound && !serverTypeMatchesMode)
 				btnLGHUpdate.Enabled = btnUpdate.Enabled = false;
 
 

@@ -40,10 +40,8 @@ namespace ElleLix.HistClient.UI {
                   DialogResult conDialogResult = connForm.ShowDialog(owner);
                   if (conDialogResult == DialogResult.OK) {
 #pragma warning disable CS0618 // Typ "IServerInterface" ist veraltet
-#pragma warning disable CS0618 // Typ "IServerInterface" ist veraltet
                      connectedServer =
                         DB.aaServerFactory.Create(server.Name, server.UseHttp) as DB.IServerInterface;
-#pragma warning restore CS0618 // Typ "IServerInterface" ist veraltet
 #pragma warning restore CS0618 // Typ "IServerInterface" ist veraltet
                      connForm.ServerConnectionControl.CopyTo(connectedServer);
 

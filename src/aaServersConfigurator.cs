@@ -91,7 +91,7 @@ namespace ElleLix.HistClient.UI
 
 		#region Component Designer generated code
 		/// <summary>
-		/// Gets/Sets the server instance on the cig.
+		/// Gets/Sets the servers of the embedded server list editor.
 		/// </summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public IServersInterface Servers
@@ -280,15 +280,15 @@ namespace ElleLix.HistClient.UI
                 ((serverListConfigurator.btnLGHUpdate.Enabled && serverListConfigurator.btnLGHUpdate.Visible && m_LGHServerMode)))
             {
                 //Ask the user whether s/he wants to save the changes before closing
-                DialogResult eResultA = aaSandBox.MessageBox(this,
+                DialogResult eResult = aaSandBox.MessageBox(this,
                     s_localizer.GetString("aaServerListConfigurator_UpdateIncomplete"),
                     s_localizer.GetString("aaServerListConfigurator_Confirm"),
                     MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                 // Same three-way choice as for adds; an uncommitted add is checked first, so only
                 // one prompt appears per close.
-                e.Cancel = eResultA == DialogResult.Cancel;
+                e.Cancel = eResult == DialogResult.Cancel;
 
-                if (eResultA == DialogResult.Yes)
+                if (eResult == DialogResult.Yes)
                 {
                     if (serverListConfigurator.LGHServerMode)
                     {
@@ -329,12 +329,12 @@ namespace ElleLix.HistClient.UI
         /// box's top, plus room for three close buttons. For example, with editor top 0, group box
         /// top 250 and a button height of 23, the height becomes 0 + 250 + 69 = 319.
         /// </summary>
-        private static void AdjustHeightForNonIntouchHistoryList(aaServersConfigurator Configurator)
+        private static void AdjustHeightForNonIntouchHistoryList(aaServersConfigurator configurator)
         {
-            Configurator.serverListConfigurator.HideGroupBoxLGHServer();
-            Configurator.Height = Configurator.serverListConfigurator.Top
-                    + Configurator.serverListConfigurator.GetGroupBoxLGHServerTop()
-                    + Configurator.btnClose.Height * 3;
+            configurator.serverListConfigurator.HideGroupBoxLGHServer();
+            configurator.Height = configurator.serverListConfigurator.Top
+                    + configurator.serverListConfigurator.GetGroupBoxLGHServerTop()
+                    + configurator.btnClose.Height * 3;
         }
     }
 }
