@@ -68,7 +68,7 @@ namespace ElleLix.HistClient.UI
             if (sender != null)
             {
                 //gets the header control in the form of an IntPtr for the ListView control.
-                IntPtr columnHandle = SendMessage(((ListView)sender).Handle, LVM_GETHEADER, IntPtr.Zero, IntPtr.Zero);
+                IntPtr headerHandle = SendMessage(((ListView)sender).Handle, LVM_GETHEADER, IntPtr.Zero, IntPtr.Zero);
 
                 IntPtr columnResetPointer = new IntPtr(columnToReset);
                 IntPtr columnPointer = new IntPtr(columnToSort);
@@ -77,16 +77,16 @@ namespace ElleLix.HistClient.UI
                 if (columnToReset != -1)
                 {
                     //call the function to obtain the header item for the current column.
-                    SendMessageITEM(columnHandle, HDM_GETITEM, columnResetPointer, ref hdItem);
+                    SendMessageITEM(headerHandle, HDM_GETITEM, columnResetPointer, ref hdItem);
 
                     //reset the header column to nothing 
-                    hdItem = GetItemHandle(SortOrder.None);
-                    SendMessageITEM(columnHandle, HDM_SETITEM, columnResetPointer, ref hdItem);
+                    hdItem = GetItemForSortOrder(SortOrder.None);
+                    SendMessageITEM(headerHandle, HDM_SETITEM, columnResetPointer, ref hdItem);
                 }
 
-                SendMessageITEM(columnHandle, HDM_GETITEM, columnPointer, ref hdItem);
-                hdItem = GetItemHandle(sortOrder);
-                SendMessageITEM(columnHandle, HDM_SETITEM, columnPointer, ref hdItem);
+                SendMessageITEM(headerHandle, HDM_GETITEM, columnPointer, ref hdItem);
+                hdItem = GetItemForSortOrder(sortOrder);
+                SendMessageITEM(headerHandle, HDM_SETITEM, columnPointer, ref hdItem);
 
             }
             else
@@ -94,11 +94,11 @@ namespace ElleLix.HistClient.UI
         }
 
         /// <summary>
-        /// Gets item the based on the sort order enum.
+        /// Gets the item based on the sort order enum.
         /// </summary>
         /// <param name="sortOrder"></param>
         /// <returns></returns>
-        private static HDITEM GetItemHandle(SortOrder sortOrder)
+        private static HDITEM GetItemForSortOrder(SortOrder sortOrder)
         {
             //sort the column in ascending order
             if (sortOrder == SortOrder.Ascending)

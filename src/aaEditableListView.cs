@@ -78,7 +78,7 @@ namespace ElleLix.HistClient.UI
 
 
         /// <summary>
-        /// Defintion comes from commtrl.h
+        /// Defintion comes from commctrl.h
         /// </summary>
         public enum HeaderControlNotifications
         {
@@ -533,13 +533,13 @@ namespace ElleLix.HistClient.UI
             {
                 int[] colOrders = this.GetColumnOrder();
                 Rectangle bounds = item.GetBounds(ItemBoundsPortion.Entire);
-                int xx = bounds.Left;
+                int columnLeft = bounds.Left;
                 for (int i = 0; i < colOrders.Length; i++)
                 {
                     ColumnHeader h = Columns[colOrders[i]];
-                    if (xposition < (xx + h.Width))
+                    if (xposition < (columnLeft + h.Width))
                         return h.Index;
-                    xx += h.Width;
+                    columnLeft += h.Width;
                 }
             }
             return -1;
@@ -679,8 +679,8 @@ namespace ElleLix.HistClient.UI
             // a parent.
             Point origin = new Point(0, 0);
             Point myParentOffs = Parent.PointToScreen(origin);
-            Point c1ParentOffs = c.Parent.PointToScreen(origin);
-            ir.Offset(myParentOffs.X - c1ParentOffs.X, myParentOffs.Y - c1ParentOffs.Y);
+            Point editorParentOffs = c.Parent.PointToScreen(origin);
+            ir.Offset(myParentOffs.X - editorParentOffs.X, myParentOffs.Y - editorParentOffs.Y);
 
             // Insets the editor 3 + offset pixels from the left and 2 from the top and narrows it
             // by 1 + offset; with offset 20, a cell at X=100 with Width=80 gives X=123 and
@@ -864,8 +864,6 @@ namespace ElleLix.HistClient.UI
         public bool IsAppliedEndKeyCode(Keys KeyCode)
         {
             if (
-                KeyCode == Keys.Return ||
-                KeyCode == Keys.Return ||
                 KeyCode == Keys.Return
                 )
                 return true;
@@ -916,7 +914,7 @@ namespace ElleLix.HistClient.UI
         /// </summary>
         protected override void OnHandleCreated(EventArgs e)
         {
-            Int32 dwStyle_ = (int)SendMessage(
+            Int32 dwStyle = (int)SendMessage(
                                                 this.Handle,
                                                 LVM_GETEXTENDEDLISTVIEWSTYLE,
                                                 IntPtr.Zero,
@@ -930,7 +928,7 @@ namespace ElleLix.HistClient.UI
                             this.Handle,
                             LVM_SETEXTENDEDLISTVIEWSTYLE,
                             IntPtr.Zero,
-                            new IntPtr(dwStyle_)
+                            new IntPtr(dwStyle)
                         );
 
             base.OnHandleCreated(e);
@@ -950,7 +948,6 @@ namespace ElleLix.HistClient.UI
             SubItemchanged = null;
             HeaderBeginTrack = null;
             HeaderMouseUp = null;
-            ValidateControlValue = null;
             
             if (disposing)
             {
@@ -964,7 +961,6 @@ namespace ElleLix.HistClient.UI
                     LargeImageList = null;
                 if (this.StateImageList != null)
                     this.StateImageList = null;
-                this.AllowDrop = false;
             }
 
             base.Dispose(disposing);
