@@ -21,12 +21,12 @@ namespace ElleLix.HistClient.UI
         {
             try
             {
-                string sqlCommand = "SELECT COUNT(1) FROM History WHERE wwExpression = @expression";
+                string sql = "SELECT COUNT(1) FROM History WHERE wwExpression = @expression";
 
-                List<SqlParameter> sqlParameter = new List<SqlParameter>();
-                sqlParameter.Add(new SqlParameter("@expression", expression));
+                List<SqlParameter> parameters = new List<SqlParameter>();
+                parameters.Add(new SqlParameter("@expression", expression));
 
-                CurrentServer.CreateDataViewForWorker(sqlCommand, sqlParameter);
+                CurrentServer.CreateDataViewForWorker(sql, parameters);
 
             }
             catch (Exception ex)

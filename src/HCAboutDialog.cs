@@ -50,40 +50,40 @@ namespace ElleLix.HistClient.UI
             string lcBitmapStringId = string.Empty;            
             string lcProductNameId = string.Empty;
             string lcTitleBarId = string.Empty;         
-            string defaultsubstring = string.Empty;
+            string imageFileName = string.Empty;
 
 			// A type not listed here leaves all keys and the image name empty.
 			switch(type)
 			{
 				case ApplicationType.TrendApplication:
-                    defaultsubstring = "TrendAppAboutBitmap.png";
+                    imageFileName = "TrendAppAboutBitmap.png";
 					lcProductNameId = "About_lbl_programname_trend";
 					lcTitleBarId = "About_title_trend";
 					break;
 				case ApplicationType.TrendControl:
-                    defaultsubstring = "TrendAppAboutBitmap.png";
+                    imageFileName = "TrendAppAboutBitmap.png";
 					lcProductNameId = "About_lbl_programname_trend_control";
 					lcTitleBarId = "About_title_trend_control";
 					break;
 				case ApplicationType.QueryApplication:
-                    defaultsubstring = "QueryAppAboutBitmap.png";
+                    imageFileName = "QueryAppAboutBitmap.png";
 					lcProductNameId = "About_lbl_programname_query";
 					lcTitleBarId = "About_title_query";
 					break;
 				case ApplicationType.QueryControl:
-                    defaultsubstring = "QueryAppAboutBitmap.png";
+                    imageFileName = "QueryAppAboutBitmap.png";
 					lcProductNameId = "About_lbl_programname_query_control";
 					lcTitleBarId = "About_title_query_control";
 					break;
 				case ApplicationType.WorkbookApplication:
                     lcBitmapStringId = "ElleLix.HistClient.UI.Images.WorkbookAbout.png";
-                    defaultsubstring = "WorkbookAbout.png";
+                    imageFileName = "WorkbookAbout.png";
 					lcProductNameId = "About_lbl_programname_workbook";
 					lcTitleBarId = "About_title_workbook";
 					break;
 				case ApplicationType.ReportApplication:
                     lcBitmapStringId = "ElleLix.HistClient.UI.Images.ReportAbout.png";
-                    defaultsubstring = "ReportAbout.png";
+                    imageFileName = "ReportAbout.png";
 					lcProductNameId = "About_lbl_programname_report";
 					lcTitleBarId = "About_title_report";
 					break;
@@ -101,13 +101,11 @@ namespace ElleLix.HistClient.UI
             // Every occurrence of the fixed token in the localized text is replaced by the current
             // brand name, so a string holding the token twice gets the brand twice.
             this.lbl_programname.Text = programName.Replace("MELNOVO", ElleLix.HistClient.Util.BrandHelper.Instance.BrandName);
-            string titleBarText;
-
-            titleBarText = s_localizer.GetString(lcTitleBarId);
+            string titleBarText = s_localizer.GetString(lcTitleBarId);
             this.Text = titleBarText.Replace("MELNOVO", ElleLix.HistClient.Util.BrandHelper.Instance.BrandName);
             // GetImage receives only the bare file name. A null result sends control to the
             // embedded fallback.
-            this.pictureBox1.Image = ElleLix.HistClient.Util.BrandHelper.Instance.GetImage(defaultsubstring);
+            this.pictureBox1.Image = ElleLix.HistClient.Util.BrandHelper.Instance.GetImage(imageFileName);
 						
 			// fall back to the embedded bitmap when the brand supplies no image
 			if ((null == pictureBox1.Image) && (false == string.IsNullOrEmpty(lcBitmapStringId)))

@@ -45,9 +45,9 @@ namespace ElleLix.HistClient.UI
         /// </summary>
         /// <returns>the file path to the report if the report was run successfully. Empty string otherwise, and ErrNumber and ErrDescription are set.</returns>
         [PermissionSet(SecurityAction.Demand, Name = "Execution")]
-        [SuppressMessage("Microsoft.ReliabilityRules", "CA2000:RemoveCallsToDisposeOnObjectsThatAreOutOfScopeWhereIndicated", MessageId = "workbooksObject",
+        [SuppressMessage("Microsoft.Reliability", "CA2000:DisposeObjectsBeforeLosingScope", MessageId = "workbooksObject",
             Justification = "workbooksObject isn't a an IDisposable Object")]
-        [SuppressMessage("Microsoft.ReliabilityRules", "CA2000:RemoveCallsToDisposeOnObjectsThatAreOutOfScopeWhereIndicated", MessageId = "resultObject",
+        [SuppressMessage("Microsoft.Reliability", "CA2000:DisposeObjectsBeforeLosingScope", MessageId = "resultObject",
             Justification = "resultObject isn't a an IDisposable Object")]
         public string RunReport2(string inputFile, string outputFile, string outputPrefix, int outputFormat, string tagString, int NSFolderKey, string nameSpace,
             int dateMode, string startDate, string endDate, int duration, string customFilters)

@@ -23,7 +23,7 @@ namespace ElleLix.HistClient.UI.TimeZonePicker
 	/// <summary>
 	/// The UserControl for selecting a TimeZone on a form. Optionally, binding the
 	/// control with an IServersInterface to make the current TimeZone for that
-	/// serverAo.
+	/// server.
 	/// </summary>
 	/// <seealso cref="aaTimeZone"/>
 	public class aaTimeZonePicker : System.Windows.Forms.UserControl
@@ -378,15 +378,15 @@ namespace ElleLix.HistClient.UI.TimeZonePicker
 
 			// A failed zone lookup is swallowed and tz stays null, so that server's row shows the
 			// unavailable text and the other rows are still built.
-			foreach (IServerInterface sa in Servers.Items)
+			foreach (IServerInterface server in Servers.Items)
 			{
 				aaTimeZone tz = null;
 				try
 				{
-					tz = Servers.TimeZones.GetTimeZoneByRegistryName(sa.TimeZoneRegistryName);
+					tz = Servers.TimeZones.GetTimeZoneByRegistryName(server.TimeZoneRegistryName);
 				}
 				catch {}
-				lvTimeZones.Items.Add(CreateTimeZoneEntity(sa.Name, tz, year));
+				lvTimeZones.Items.Add(CreateTimeZoneEntity(server.Name, tz, year));
 			}
 		}
 
